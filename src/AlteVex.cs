@@ -1,0 +1,636 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Central music and sound controller, created on first access from the "Canary" resource and kept
+/// across scenes.
+/// </summary>
+public class AlteVex : MonoBehaviour
+{
+	public enum TrackType
+	{
+		Ruby,
+		Topaz,
+		Emerald,
+		Sapphire,
+		Ivory,
+		Obsidian
+	}
+
+	public enum SetType
+	{
+		Set1,
+		Set2,
+		Set3,
+		Set4,
+		Set5,
+		Set6,
+		Set7,
+		Set8,
+		Set9,
+		Set10,
+		Set11,
+		Set12
+	}
+
+	[HideInInspector]
+	public KCSet currentSet;
+
+	private const string tSound = "tSound";
+
+	private const string tMusic = "tMusic";
+
+	private bool _IsSoundEnabled;
+
+	private bool _IsMusicEnabled;
+
+	public string currentRenderTrackId;
+
+	/// <summary>
+	/// Flag rather than a null check, so a missing KCSoundData is looked up only once.
+	/// </summary>
+	private bool _SoundEffectDataFirstGet;
+
+	private KCSoundData _SoundEffectData;
+
+	private KCSet[] _Sets;
+
+	private List<KCTrack> _Tracks;
+
+	private KCTrack RenderedTrack1;
+
+	private KCTrack RenderedTrack2;
+
+	private KCTrack _RenderedTrack;
+
+	public KCTrack BGAmbientTrack;
+
+	/// <summary>
+	/// Music clips played whole, looked up by clip name.
+	/// </summary>
+	[SerializeField]
+	private AudioClip[] renderedClips;
+
+	private Dictionary<string, AudioClip> clipDictionary;
+
+	private static AlteVex _Singleton;
+
+	public static bool IsSoundEnabled
+	{
+		get
+		{
+			return Singleton._IsSoundEnabled;
+		}
+		set
+		{
+			Singleton._IsSoundEnabled = value;
+		}
+	}
+
+	public static bool IsMusicEnabled
+	{
+		get
+		{
+			return Singleton._IsMusicEnabled;
+		}
+		set
+		{
+			Singleton._IsMusicEnabled = value;
+		}
+	}
+
+	public KCSoundData SoundEffectData
+	{
+		get
+		{
+			if (!_SoundEffectDataFirstGet)
+			{
+				_SoundEffectDataFirstGet = true;
+				_SoundEffectData = GetComponent<KCSoundData>();
+				if (_SoundEffectData != null)
+				{
+					_SoundEffectData.Initialize();
+				}
+			}
+			return _SoundEffectData;
+		}
+	}
+
+	public KCSet[] Sets
+	{
+		get
+		{
+			if (_Sets == null)
+			{
+				_Sets = GetComponents<KCSet>();
+				if (_Sets != null)
+				{
+					KCSet[] sets = _Sets;
+					foreach (KCSet kCSet in sets)
+					{
+						// A set with zero length falls back to defaultSetLength (25.6 s).
+						if (kCSet.lengthInSeconds == 0f)
+						{
+							kCSet.lengthInSeconds = defaultSetLength;
+						}
+					}
+				}
+			}
+			return _Sets;
+		}
+	}
+
+	public List<KCTrack> Tracks
+	{
+		get
+		{
+			if (_Tracks == null)
+			{
+				_Tracks = new List<KCTrack>();
+				TrackType[] valuesArray = (TrackType[])Enum.GetValues(typeof(TrackType));
+				foreach (TrackType type in valuesArray)
+				{
+					KCTrack item = new KCTrack(type, base.gameObject);
+					_Tracks.Add(item);
+				}
+			}
+			return _Tracks;
+		}
+	}
+
+	private KCTrack RenderedTrack
+	{
+		get
+		{
+			if (_RenderedTrack == null)
+			{
+				_RenderedTrack = RenderedTrack1;
+			}
+			return _RenderedTrack;
+		}
+	}
+
+	public static AlteVex Singleton
+	{
+		get
+		{
+			// First access instantiates the prefab and runs _Initialize; the prefab needs a
+			// AlteVex component.
+			if (_Singleton == null)
+			{
+				GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Canary")) as GameObject;
+				gameObject.name = "Canary";
+				gameObject.SetActive(true);
+				UnityEngine.Object.DontDestroyOnLoad(gameObject);
+				_Singleton = gameObject.GetComponent<AlteVex>();
+				_Singleton._Initialize();
+			}
+			return _Singleton;
+		}
+	}
+
+	public void Initialize()
+	{
+	}
+
+	private void _Initialize()
+	{
+		// Music and sound default to on when nothing is saved.
+		IsMusicEnabled = ((PlayerPrefs.GetInt("tMusic", 1) != 1) ? false : true);
+		IsSoundEnabled = ((PlayerPrefs.GetInt("tSound", 1) != 1) ? false : true);
+		RenderedTrack1 = new KCTrack(TrackType.Emerald, base.gameObject);
+		RenderedTrack2 = new KCTrack(TrackType.Emerald, base.gameObject);
+		BGAmbientTrack = new KCTrack(TrackType.Emerald, base.gameObject);
+		// Assigned here because _Initialize can run before field initialisers would matter to
+		// callers through Singleton.
+		fadeOutList = new List<AudioSource>();
+		if (Sets.Length != 0)
+		{
+			currentSet = KJDice.TrueRandomMemberOf(Sets, false);
+			// Starts the bar loop, which re-schedules itself every set length.
+			ExecuteNextBar();
+		}
+		// Everything starts silent; a later Resume or StartMusic raises volumes.
+		Mute();
+		SetPosition();
+		clipDictionary = new Dictionary<string, AudioClip>();
+		AudioClip[] array = renderedClips;
+		foreach (AudioClip audioClip in array)
+		{
+			// Add throws on duplicate names, so rendered clip names must be unique.
+			clipDictionary.Add(audioClip.name, audioClip);
+		}
+	}
+
+	public static void SetPosition()
+	{
+		Singleton.transform.position = Camera.main.transform.position;
+	}
+
+	public static void SetPosition(Vector3 position)
+	{
+		Singleton.transform.position = position;
+	}
+
+	public static void Mute()
+	{
+		Singleton.Tracks.ForEach(delegate(KCTrack p)
+		{
+			p.SetVolumeTarget(0f, 0f);
+		});
+		Singleton.RenderedTrack1.SetVolumeTarget(0f, 0f);
+		Singleton.RenderedTrack2.SetVolumeTarget(0f, 0f);
+	}
+
+	public static void Resume()
+	{
+		Singleton.Tracks.ForEach(delegate(KCTrack p)
+		{
+			p.SetVolumeTarget(1f, 1f);
+		});
+		// RenderedTrack1 jumps to full volume at once while RenderedTrack2 fades in over 1 s.
+		Singleton.RenderedTrack1.SetVolumeTarget(1f, 0f);
+		Singleton.RenderedTrack2.SetVolumeTarget(1f, 1f);
+	}
+
+	public static AudioSource PlaySoundGameClips(string soundEffect, bool randomPitch = false, float volume = 1f)
+	{
+		return Singleton._PlaySoundEffect(soundEffect, Camera.main.transform.position, randomPitch, volume);
+	}
+
+	public static AudioSource PlaySoundEffectStep(string soundEffect, bool randomPitch = false)
+	{
+		return Singleton._PlaySoundEffectID(soundEffect, Camera.main.transform.position, randomPitch);
+	}
+
+	public static AudioSource PlaySoundEffect(string soundEffect, bool randomPitch = false, bool isAutoReset = true, float volume = 1f)
+	{
+		return Singleton._PlaySoundEffectID(soundEffect, Camera.main.transform.position, randomPitch, isAutoReset, volume);
+	}
+
+	public static AudioSource PlaySoundClips(string soundEffect, bool randomPitch = false)
+	{
+		return Singleton._PlaySoundEffectClips(soundEffect, Camera.main.transform.position, randomPitch);
+	}
+
+	public static AudioSource PlaySoundGameClips(string soundEffect, Vector2 position, bool randomPitch = false)
+	{
+		return Singleton._PlaySoundEffect(soundEffect, position, randomPitch);
+	}
+
+	/// <summary>
+	/// Play from individual sound clips, looked up by clip name.
+	/// </summary>
+	/// <param name="soundEffect">Sound effect clip name</param>
+	/// <param name="position">position to play the sound</param>
+	/// <param name="randomPitch">It changes the pitch randomly, or sets to the default</param>
+	/// <param name="volume">Volume of the sound</param>
+	/// <returns>The AudioSource of the sound</returns>
+	public AudioSource _PlaySoundEffect(string soundEffect, Vector2 position, bool randomPitch = false, float volume = 1f)
+	{
+		if (!IsSoundEnabled)
+		{
+			return null;
+		}
+		return SoundEffectData.PlaySound(soundEffect, position, randomPitch, volume);
+	}
+
+	public AudioSource _PlaySoundEffectID(string soundEffect, Vector2 position, bool randomPitch = false, bool isAutoReset = true, float volume = 1f)
+	{
+		if (!IsSoundEnabled)
+		{
+			return null;
+		}
+		return SoundEffectData.PlaySoundById(soundEffect, position, randomPitch, isAutoReset, volume);
+	}
+
+	public void ResetSoundEffectIndex(string name)
+	{
+		SoundEffectData.ResetIndexSoundEffect(name);
+	}
+
+	public AudioSource _PlaySoundEffectClips(string soundEffect, Vector2 position, bool randomPitch = false, bool isAutoReset = true)
+	{
+		if (!IsSoundEnabled)
+		{
+			return null;
+		}
+		return SoundEffectData.PlaySoundById(soundEffect, position, randomPitch, isAutoReset);
+	}
+
+	public static void FadeAudioOut(AudioSource audioSource)
+	{
+		if (IsSoundEnabled)
+		{
+			// Only queued while sound is on; queued sources lose 1 volume per second in Update.
+			Singleton.fadeOutList.Add(audioSource);
+		}
+	}
+
+	public static void StartMusic()
+	{
+		Singleton.Tracks.ForEach(delegate(KCTrack p)
+		{
+			p.SetVolumeTarget(1f, 5f);
+		});
+	}
+
+	public static void StopMusic()
+	{
+		Singleton.Tracks.ForEach(delegate(KCTrack p)
+		{
+			p.SetVolumeTarget(0f, 5f);
+		});
+	}
+
+	/// <summary>
+	/// Set to a more aggro setting.
+	/// </summary>
+	public void SwitchToCombat()
+	{
+		if (IsMusicEnabled)
+		{
+			// Combat fades over 20 s: Ruby down to 0.3 and Obsidian up to full.
+			TrackOf(TrackType.Ruby).SetVolumeTarget(0.3f, 20f);
+			TrackOf(TrackType.Obsidian).SetVolumeTarget(1f, 20f);
+			RenderedTrack1.SetVolumeTarget(0f, 3f);
+			RenderedTrack2.SetVolumeTarget(0f, 3f);
+			BGAmbientTrack.SetVolumeTarget(0f, 3f);
+			// Clearing the id lets the next PlayRenderedMusic call restart even the same track.
+			currentRenderTrackId = string.Empty;
+		}
+	}
+
+	/// <summary>
+	/// Set to peace and ambience.
+	/// </summary>
+	public void SwitchToAmbience()
+	{
+		if (IsMusicEnabled)
+		{
+			TrackOf(TrackType.Ruby).SetVolumeTarget(1f, 8f);
+			TrackOf(TrackType.Obsidian).SetVolumeTarget(0f, 8f);
+			RenderedTrack1.SetVolumeTarget(0f, 3f);
+			RenderedTrack2.SetVolumeTarget(0f, 3f);
+			BGAmbientTrack.SetVolumeTarget(0f, 3f);
+			currentRenderTrackId = string.Empty;
+		}
+	}
+
+	private string[] mapMusics = new string[2] { "Overworld1", "Overworld2" };
+
+	/// <summary>
+	/// Plays the map music.
+	/// </summary>
+	public void PlayMapMusic()
+	{
+		bool flag = false;
+		string[] array = mapMusics;
+		foreach (string text in array)
+		{
+			// Only picks a random map track when neither map track is already current.
+			if (text == Singleton.currentRenderTrackId)
+			{
+				flag = true;
+			}
+		}
+		if (!flag)
+		{
+			PlayRenderedMusic(mapMusics[KJDice.RegularRange(0, mapMusics.Length)]);
+		}
+	}
+
+	private int bgMusicId = -1;
+
+	/// <summary>
+	/// Plays the BG music.
+	/// </summary>
+	public void PlayBGMusic(int zoneID)
+	{
+		// The same zone id is ignored until StopBGMusic resets the id to -1.
+		if (IsMusicEnabled && zoneID != bgMusicId)
+		{
+			bgMusicId = zoneID;
+			string text = "BG_Z" + zoneID;
+			if (Singleton.clipDictionary.ContainsKey(text))
+			{
+				Debug.Log("Play " + text);
+				Singleton.BGAmbientTrack.SetAndPlayClip(Singleton.clipDictionary[text], true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Plays the BG music.
+	/// </summary>
+	public void PlayBGMusic(string ambientName)
+	{
+		print("IsMusicEnabled " + IsMusicEnabled);
+		if (IsMusicEnabled)
+		{
+			string text = ambientName;
+			if (Singleton.clipDictionary.ContainsKey(text))
+			{
+				Debug.Log("PlayBGMusic" + text);
+				Singleton.BGAmbientTrack.SetAndPlayClip(Singleton.clipDictionary[text], true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Stops the BG music.
+	/// </summary>
+	public void StopBGMusic()
+	{
+		Singleton.BGAmbientTrack.StopAll();
+		bgMusicId = -1;
+	}
+
+	/// <summary>
+	/// Play music from a clip
+	/// </summary>
+	public static void PlayRenderedMusic(string trackName)
+	{
+		PlayRenderedMusic(trackName, 3f, 3f);
+	}
+
+	/// <summary>
+	/// Play music from a clip
+	/// </summary>
+	public static void PlayRenderedMusic(string trackName, float fadeOut)
+	{
+		PlayRenderedMusic(trackName, 0f, fadeOut);
+	}
+
+	/// <summary>
+	/// Play music from a clip
+	/// </summary>
+	public static void PlayRenderedMusic(string trackName, float fadeIn, float fadeOut)
+	{
+		if (IsMusicEnabled)
+		{
+			// Stops the layered tracks over 5 s before the rendered track takes over.
+			StopMusic();
+			if (Singleton.currentRenderTrackId != trackName)
+			{
+				// Old rendered track fades out while the other track of the pair starts, so both
+				// overlap during the crossfade.
+				Singleton.RenderedTrack.FadeOut(fadeOut);
+				Singleton.SwitchRenderedTrack();
+				Singleton.RenderedTrack.StopAll();
+				// An unknown name still becomes current, so repeating it does nothing.
+				if (Singleton.clipDictionary.ContainsKey(trackName))
+				{
+					Singleton.RenderedTrack.SetAndPlayClip(Singleton.clipDictionary[trackName], true);
+					Singleton.RenderedTrack.FadeIn(fadeIn);
+				}
+				Singleton.currentRenderTrackId = trackName;
+			}
+		}
+	}
+
+	public static void DisableSoundEffects()
+	{
+		PlayerPrefs.SetInt("tSound", 0);
+		PlayerPrefs.Save();
+		IsSoundEnabled = false;
+	}
+
+	public static void EnableSoundEffects()
+	{
+		PlayerPrefs.SetInt("tSound", 1);
+		PlayerPrefs.Save();
+		IsSoundEnabled = true;
+	}
+
+	/// <summary>
+	/// Turns off the music...
+	/// </summary>
+	public static void DisableMusic()
+	{
+		PlayerPrefs.SetInt("tMusic", 0);
+		PlayerPrefs.Save();
+		// Mute runs before the flag is cleared; music is not restarted until EnableMusic.
+		Mute();
+		Singleton.StopBGMusic();
+		IsMusicEnabled = false;
+	}
+
+	/// <summary>
+	/// Turns on the music...
+	/// </summary>
+	public static void EnableMusic()
+	{
+		PlayerPrefs.SetInt("tMusic", 1);
+		PlayerPrefs.Save();
+		StartMusic();
+		IsMusicEnabled = true;
+	}
+
+	public float defaultSetLength = 25.6f;
+
+	private List<AudioSource> fadeOutList = new List<AudioSource>();
+
+	private void Update()
+	{
+		if (fadeOutList.Count > 0)
+		{
+			// Iterates backwards so RemoveAt does not skip entries.
+			for (int num = fadeOutList.Count - 1; num > -1; num--)
+			{
+				AudioSource audioSource = fadeOutList[num];
+				audioSource.volume -= Time.deltaTime * 1f;
+				if (audioSource.volume <= 0f)
+				{
+					audioSource.volume = 0f;
+					fadeOutList.RemoveAt(num);
+				}
+			}
+		}
+		// Unity's null check; allows a prefab without KCSoundData.
+		if ((bool)SoundEffectData)
+		{
+			SoundEffectData.ResetPlayStatus();
+		}
+	}
+
+	private void SwitchRenderedTrack()
+	{
+		_RenderedTrack = ((!(_RenderedTrack == RenderedTrack1)) ? RenderedTrack1 : RenderedTrack2);
+	}
+
+	public void RecalibrateTimers()
+	{
+		// Time left in the current bar, from the first track's playback position.
+		float num = currentSet.lengthInSeconds - Tracks[0].CurrentAudioSource.time;
+		if (num > 0f)
+		{
+			KJTime.Add(KJTime.TimeSpaceType.System, ExecuteNextBar, num);
+		}
+	}
+
+	private void ExecuteNextBar()
+	{
+		AutoChangeToNewSet();
+		foreach (KCTrack track in Tracks)
+		{
+			KCSet.KCMiniClip kCMiniClip = currentSet.RandomClipForTrack(track.type);
+			if (kCMiniClip != null)
+			{
+				track.SetAndPlayClip(kCMiniClip.audioClip);
+			}
+		}
+		// Schedules the next bar after the set length, keeping the loop going.
+		KJTime.Add(KJTime.TimeSpaceType.System, ExecuteNextBar, currentSet.lengthInSeconds);
+	}
+
+	private void AutoChangeToNewSet()
+	{
+		List<KCSet> list = new List<KCSet>();
+		// Candidates are all set types or the set's own list; SetOf returns null for a type with
+		// no matching component, and that null can be picked.
+		if (currentSet.canGoToAllSets)
+		{
+			SetType[] valuesArray = (SetType[])Enum.GetValues(typeof(SetType));
+			foreach (SetType setType in valuesArray)
+			{
+				list.Add(SetOf(setType));
+			}
+		}
+		else
+		{
+			SetType[] array = currentSet.setsToGoTo;
+			foreach (SetType type in array)
+			{
+				list.Add(SetOf(type));
+			}
+		}
+		currentSet = KJDice.TrueRandomMemberOf(list, false);
+	}
+
+	public KCSet SetOf(SetType type)
+	{
+		KCSet[] sets = Sets;
+		foreach (KCSet kCSet in sets)
+		{
+			if (kCSet.type == type)
+			{
+				return kCSet;
+			}
+		}
+		return null;
+	}
+
+	public KCTrack TrackOf(TrackType type)
+	{
+		foreach (KCTrack track in Tracks)
+		{
+			if (track.type == type)
+			{
+				return track;
+			}
+		}
+		return null;
+	}
+}
