@@ -1,0 +1,412 @@
+// Stand-in for the game engine's object model (UnityEngine): objects, components, the transform
+// hierarchy, behaviours with their lifecycle, coroutines and Instantiate. No renderer.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
+	[AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
+	[AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int a, int b) { } }
+	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
+
+	public class Object
+	{
+		string _name;
+		internal bool destroyed;
+
+		public virtual string name
+		{
+			get { return _name; }
+			set { _name = value; }
+		}
+
+		public static bool operator ==(Object a, Object b)
+		{
+			bool an = a is null || a.destroyed, bn = b is null || b.destroyed;
+			return an || bn ? an && bn : ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b) => !(a == b);
+		public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
+		public override bool Equals(object o) => o is Object u ? this == u : o == null && destroyed;
+		public override int GetHashCode() => base.GetHashCode();
+		public override string ToString() => name + " (" + GetType().Name + ")";
+
+		public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
+		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
+		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
+
+		public static void DontDestroyOnLoad(Object obj)
+		{
+			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+			if (go != null)
+			{
+				go.transform.root.gameObject.keep = true;
+			}
+		}
+
+		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+
+		public static Object FindObjectOfType(Type t)
+		{
+			foreach (GameObject go in Engine.objects.ToArray())
+			{
+				if (go.InScene && go.activeInHierarchy)
+				{
+					if (t.IsInstanceOfType(go)) return go;
+					Component c = go.GetComponent(t);
+					if (c != null) return c;
+				}
+			}
+			return null;
+		}
+
+		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, false);
+		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, false);
+		public static T Instantiate<T>(T original, Transform parent, bool worldStays) where T : Object => (T)Engine.Clone(original, parent, worldStays);
+
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+		{
+			T copy = (T)Engine.Clone(original, null, false);
+			Transform t = (copy as GameObject)?.transform ?? (copy as Component)?.transform;
+			t.position = position;
+			t.rotation = rotation;
+			return copy;
+		}
+	}
+
+	public class Collider : Component { }
+	public class BoxCollider : Collider { }
+
+	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+	public enum Space { World, Self }
+
+	public class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal bool activeSelfFlag = true, asset, keep;
+		public string tag = "Untagged";
+
+		public GameObject() : this("New Game Object") { }
+
+		public GameObject(string name, params Type[] types)
+		{
+			this.name = name;
+			Engine.objects.Add(this);
+			AddComponent(typeof(RectTransform));
+			foreach (Type t in types)
+			{
+				if (t != typeof(Transform) && t != typeof(RectTransform)) AddComponent(t);
+			}
+		}
+
+		public Transform transform => (Transform)components[0];
+		public GameObject gameObject => this;
+		public bool activeSelf => activeSelfFlag;
+		public bool activeInHierarchy => activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		internal bool InScene => !destroyed && !transform.root.gameObject.asset;
+
+		public static GameObject CreatePrimitive(PrimitiveType type) => new GameObject(type.ToString(), type == PrimitiveType.Cube ? typeof(BoxCollider) : typeof(Collider));
+
+		public static GameObject Find(string name)
+		{
+			return Engine.objects.FirstOrDefault(g => g.InScene && g.activeInHierarchy && g.name == name);
+		}
+
+		public void SetActive(bool value)
+		{
+			if (value == activeSelfFlag) return;
+			bool before = activeInHierarchy;
+			activeSelfFlag = value;
+			if (before != activeInHierarchy) Engine.ActiveChanged(this, activeInHierarchy);
+		}
+
+		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+		public Component AddComponent(Type t)
+		{
+			Component c = (Component)Activator.CreateInstance(t, true);
+			c.gameObject = this;
+			components.Add(c);
+			Engine.Added(c);
+			return c;
+		}
+
+		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+		public Component GetComponent(Type t) => components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
+		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+
+		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		{
+			return transform.Tree().Where(x => includeInactive || x.gameObject.activeInHierarchy).SelectMany(x => x.gameObject.GetComponents<T>()).ToArray();
+		}
+
+		public void SendMessage(string methodName, object value = null)
+		{
+			foreach (Component c in components.ToArray())
+			{
+				MethodInfo m = Engine.Method(c.GetType(), methodName);
+				if (m == null) continue;
+				ParameterInfo[] ps = m.GetParameters();
+				object[] args = ps.Length == 0 ? null : new[] { value == null ? null : Convert.ChangeType(value, ps[0].ParameterType) };
+				Engine.Call(c, m, args);
+			}
+		}
+	}
+
+	public class Component : Object
+	{
+		public GameObject gameObject { get; internal set; }
+		public Transform transform => gameObject.transform;
+		public string tag => gameObject.tag;
+
+		public override string name
+		{
+			get { return gameObject.name; }
+			set { gameObject.name = value; }
+		}
+
+		public T GetComponent<T>() => gameObject.GetComponent<T>();
+		public Component GetComponent(Type t) => gameObject.GetComponent(t);
+		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
+		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
+		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
+	}
+
+	public class Behaviour : Component
+	{
+		internal bool enabledFlag = true, awoken, started;
+
+		public bool enabled
+		{
+			get { return enabledFlag; }
+			set
+			{
+				if (value == enabledFlag) return;
+				enabledFlag = value;
+				if (awoken && gameObject.activeInHierarchy) Engine.Message(this, value ? "OnEnable" : "OnDisable");
+			}
+		}
+
+		public bool isActiveAndEnabled => enabledFlag && gameObject.activeInHierarchy;
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		public static void print(object message) => Debug.Log(message);
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			Coroutine co = new Coroutine { owner = this };
+			co.stack.Push(routine);
+			Engine.coroutines.Add(co);
+			co.Step();
+			return co;
+		}
+
+		public void StopCoroutine(Coroutine co)
+		{
+			if (co != null) co.done = true;
+		}
+
+		public void StopAllCoroutines()
+		{
+			foreach (Coroutine co in Engine.coroutines.Where(c => c.owner == this)) co.done = true;
+		}
+
+		public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
+		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
+		public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.owner == this && i.method == methodName);
+	}
+
+	public class YieldInstruction { }
+
+	public class WaitForSeconds : YieldInstruction
+	{
+		internal float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	public class Coroutine : YieldInstruction
+	{
+		internal MonoBehaviour owner;
+		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal bool done;
+		float waitUntil = -1f;
+		object waiting;
+
+		internal bool Ready()
+		{
+			if (waiting is WWW w) return w.isDone;
+			if (waiting is Coroutine c) return c.done;
+			return Time.time >= waitUntil;
+		}
+
+		internal void Step()
+		{
+			waiting = null;
+			waitUntil = -1f;
+			while (!done && stack.Count > 0)
+			{
+				if (!owner || !owner.gameObject.activeInHierarchy)
+				{
+					done = true;
+					return;
+				}
+				IEnumerator top = stack.Peek();
+				if (!top.MoveNext())
+				{
+					stack.Pop();
+					continue;
+				}
+				object y = top.Current;
+				if (y is IEnumerator inner)
+				{
+					stack.Push(inner);
+					continue;
+				}
+				if (y is WaitForSeconds ws) waitUntil = Time.time + ws.seconds;
+				else waiting = y;
+				return;
+			}
+			done = true;
+		}
+	}
+
+	public class Transform : Component, IEnumerable
+	{
+		internal Transform parentT;
+		internal readonly List<Transform> children = new List<Transform>();
+		public Vector3 localPosition;
+		public Quaternion localRotation = Quaternion.identity;
+		public Vector3 localScale = Vector3.one;
+
+		public Transform parent
+		{
+			get { return parentT; }
+			set { SetParent(value, true); }
+		}
+
+		public Transform root => parentT == null ? this : parentT.root;
+		public int childCount => children.Count;
+		public Transform GetChild(int i) => children[i];
+		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
+
+		internal IEnumerable<Transform> Tree()
+		{
+			yield return this;
+			foreach (Transform c in children.ToArray())
+			{
+				foreach (Transform d in c.Tree()) yield return d;
+			}
+		}
+
+		public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
+
+		public void SetParent(Transform p, bool worldPositionStays = true)
+		{
+			Vector3 pos = position, scale = lossyScale;
+			Quaternion rot = rotation;
+			bool wasActive = gameObject.activeInHierarchy;
+			parentT?.children.Remove(this);
+			parentT = p;
+			p?.children.Add(this);
+			if (worldPositionStays)
+			{
+				position = pos;
+				rotation = rot;
+				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+				localScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
+			}
+			if (wasActive != gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject, !wasActive);
+		}
+
+		public void SetAsLastSibling()
+		{
+			parentT?.children.Remove(this);
+			parentT?.children.Add(this);
+		}
+
+		public void SetSiblingIndex(int i)
+		{
+			parentT?.children.Remove(this);
+			parentT?.children.Insert(i, this);
+		}
+
+		public Quaternion rotation
+		{
+			get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
+			set
+			{
+				Quaternion p = parentT == null ? Quaternion.identity : parentT.rotation;
+				localRotation = new Quaternion(-p.x, -p.y, -p.z, p.w) * value;
+			}
+		}
+
+		public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
+
+		public Vector3 position
+		{
+			get { return parentT == null ? localPosition : parentT.TransformPoint(localPosition); }
+			set { localPosition = parentT == null ? value : parentT.InverseTransformPoint(value); }
+		}
+
+		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
+
+		public Vector3 InverseTransformPoint(Vector3 p)
+		{
+			Quaternion r = rotation;
+			Vector3 v = new Quaternion(-r.x, -r.y, -r.z, r.w) * (p - position), s = lossyScale;
+			return new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
+		}
+
+		public Vector3 localEulerAngles
+		{
+			get { return localRotation.eulerAngles; }
+			set { localRotation = Quaternion.Euler(value); }
+		}
+
+		public Vector3 eulerAngles
+		{
+			get { return rotation.eulerAngles; }
+			set { rotation = Quaternion.Euler(value); }
+		}
+
+		public void Rotate(Vector3 eulers, Space space = Space.Self)
+		{
+			if (space == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
+			else rotation = Quaternion.Euler(eulers) * rotation;
+		}
+
+		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+
+		public void RotateAround(Vector3 point, Vector3 axis, float angle)
+		{
+			Quaternion q = Quaternion.AngleAxis(angle, axis);
+			position = point + q * (position - point);
+			rotation = q * rotation;
+		}
+	}
+
+	public class RectTransform : Transform
+	{
+		public Vector2 sizeDelta = new Vector2(100, 100);
+		public Rect rect => new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y);
+
+		public Vector2 anchoredPosition
+		{
+			get { return localPosition; }
+			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+		}
+	}
+}
