@@ -207,7 +207,7 @@ public class AlteVex : MonoBehaviour
 		fadeOutList = new List<AudioSource>();
 		if (Sets.Length != 0)
 		{
-			currentSet = KJDice.TrueRandomMemberOf(Sets, false);
+			currentSet = NDice.TrueRandomMemberOf<KCSet>(Sets, false);
 			// Starts the bar loop, which re-schedules itself every set length.
 			ExecuteNextBar();
 		}
@@ -397,7 +397,7 @@ public class AlteVex : MonoBehaviour
 		}
 		if (!flag)
 		{
-			PlayRenderedMusic(mapMusics[KJDice.RegularRange(0, mapMusics.Length)]);
+			PlayRenderedMusic(mapMusics[NDice.RegularRange(0, mapMusics.Length)]);
 		}
 	}
 
@@ -606,7 +606,7 @@ public class AlteVex : MonoBehaviour
 				list.Add(SetOf(type));
 			}
 		}
-		currentSet = KJDice.TrueRandomMemberOf(list, false);
+		currentSet = NDice.TrueRandomMemberOf<KCSet>(list, false);
 	}
 
 	public KCSet SetOf(SetType type)

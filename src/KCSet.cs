@@ -34,7 +34,7 @@ public class KCSet : MonoBehaviour
 		// Returns null when no clip matches, so callers must check.
 		if(data.Count > 0)
 		{
-            return KJDice.TrueRandomMemberOf<KCMiniClip>(data, false);
+            return NDice.TrueRandomMemberOf<KCMiniClip>(data, false);
 		}
 		else
 		{

@@ -11,17 +11,17 @@ public class NSplash : MonoBehaviour
 
     void Start()
     {
-        K2.Time.Add(delegate { loading.text = "Loading."; }, 0.5f);
-        K2.Time.Add(delegate { loading.text = "Loading.."; }, 0.7f);
-        K2.Time.Add(delegate { loading.text = "Loading..."; }, 1.0f);
+        KJTime.Add(delegate { loading.text = "Loading."; }, 0.5f);
+        KJTime.Add(delegate { loading.text = "Loading.."; }, 0.7f);
+        KJTime.Add(delegate { loading.text = "Loading..."; }, 1.0f);
 
-        K2.Time.Add(GoToMainGame, 5);
+        KJTime.Add(GoToMainGame, 5);
     }
 
     private void GoToMainGame()
     {
         // Clear pending timers so none fire on objects from the unloaded splash scene.
-        K2.Time.RemoveAll();
+        KJTime.RemoveAll();
         SceneManager.LoadScene("WordMain");
     }
 

@@ -328,6 +328,9 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The objects of the loaded scene and those kept across scenes, inactive ones too.</summary>
+		public static IEnumerable<GameObject> SceneObjects => Engine.objects.Where(g => g.InScene).ToArray();
+
 		public static void RegisterScene(string name, Action build)
 		{
 			if (!scenes.ContainsKey(name)) sceneOrder.Add(name);

@@ -148,20 +148,19 @@ namespace UnityEngine
 			}
 			HttpRequestMessage msg = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, url);
 			if (form != null) msg.Content = new FormUrlEncodedContent(form.fields);
-			client.SendAsync(msg).ContinueWith(t =>
+			// The request completes before the next line of the script runs: frames here are simulated,
+			// so an answer that came in real time would miss the script's frame-counted wait.
+			try
 			{
-				try
-				{
-					HttpResponseMessage r = t.Result;
-					bytes = r.Content.ReadAsByteArrayAsync().Result;
-					if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
-				}
-				catch (Exception e)
-				{
-					error = e.GetBaseException().Message;
-				}
-				isDone = true;
-			});
+				HttpResponseMessage r = client.Send(msg);
+				bytes = r.Content.ReadAsByteArrayAsync().Result;
+				if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
+			}
+			catch (Exception e)
+			{
+				error = e.GetBaseException().Message;
+			}
+			isDone = true;
 		}
 
 		// A PNG's size is read from its header; other data gives the engine's 8x8 placeholder.

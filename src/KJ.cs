@@ -1,0 +1,7 @@
+/// <summary>
+/// Shared delegate types of the KJ toolkit.
+/// </summary>
+public static class KJ
+{
+	public delegate void VoidDelegate();
+}
