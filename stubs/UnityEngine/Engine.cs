@@ -47,6 +47,19 @@ namespace UnityEngine
 			}
 		}
 
+		// A message's argument as the parameter's type, or null when it does not convert.
+		internal static object Convert(object value, Type t)
+		{
+			try
+			{
+				return t.IsInstanceOfType(value) ? value : System.Convert.ChangeType(value, t, System.Globalization.CultureInfo.InvariantCulture);
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+
 		internal static void Message(Component c, string name)
 		{
 			MethodInfo m = Method(c.GetType(), name);

@@ -152,11 +152,15 @@ namespace UnityEngine
 		{
 			foreach (Component c in components.ToArray())
 			{
-				MethodInfo m = Engine.Method(c.GetType(), methodName);
-				if (m == null) continue;
-				ParameterInfo[] ps = m.GetParameters();
-				object[] args = ps.Length == 0 ? null : new[] { value == null ? null : Convert.ChangeType(value, ps[0].ParameterType) };
-				Engine.Call(c, m, args);
+				foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(m => m.Name == methodName))
+				{
+					ParameterInfo[] ps = m.GetParameters();
+					if (ps.Length != (value == null ? 0 : 1) && !(value == null && ps.Length == 1 && ps[0].IsOptional)) continue;
+					object arg = ps.Length == 0 ? null : value == null ? ps[0].DefaultValue : Engine.Convert(value, ps[0].ParameterType);
+					if (ps.Length == 1 && arg == null && value != null) continue;
+					Engine.Call(c, m, ps.Length == 0 ? null : new[] { arg });
+					break;
+				}
 			}
 		}
 	}
