@@ -162,28 +162,7 @@ public static partial class Host
 			header.targetAllStar = progress.i_totalStar.gameObject;
 			Make<UIScreenController_WordGame>("ScreenController", canvas).screens = new[] { game, done };
 
-			NReview review = Make<NReview>("Review", canvas);
-			review.mainPanel = Img("PanelReview", review.transform).gameObject;
-			review.mainPanel.SetActive(false);
-			review.isTest = false;
-			review.counterShow = 3;
-			review.timerShow = 10;
-			review.activeStar = Blank("star_on");
-			review.disableStar = Blank("star_off");
-			review.startList = new System.Collections.Generic.List<Image>();
-			for (int i = 1; i <= 5; i++)
-			{
-				int n = i;
-				Image star = At(Tap("RateStar" + n, review.mainPanel.transform, () => review.RateStar(n)), 200f * n - 600f, 100f).GetComponent<Image>();
-				star.sprite = review.disableStar;
-				review.startList.Add(star);
-			}
-			review.t_submit = Make("BtnSubmit", review.mainPanel.transform, typeof(Text), typeof(Button)).GetComponent<Text>();
-			review.t_submit.text = "Submit";
-			review.t_submit.color = new Color(0.5f, 0.5f, 0.5f);
-			review.t_submit.GetComponent<Button>().interactable = false;
-			review.t_submit.GetComponent<Button>().onClick.AddListener(review.Submit);
-			At(Tap("BtnReviewLater", review.mainPanel.transform, review.Hide), 0f, -300f);
+			Review(canvas);
 
 			NPopupTutorial tutorial = Make<NPopupTutorial>("PopupTutorial", canvas);
 			Set(tutorial, "mainPanel2", Tutorial("PanelTutorial", tutorial.transform, tutorial.Hide, "How to play", "Connect the letters to make words."));

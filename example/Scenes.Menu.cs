@@ -225,29 +225,7 @@ public static partial class Host
 			Tap("BtnShop", menu.transform, shop.Show, 200f, 0f);
 			Tap("BtnRemoveAds", menu.transform, iap.BuyRemoveAds, 400f, 0f).gameObject.AddComponent<NIsRemoveAds>();
 
-			// Rate-us panel: five stars and a submit that lights up once a star is chosen.
-			NReview review = Make<NReview>("Review", canvas);
-			review.mainPanel = Img("PanelReview", review.transform).gameObject;
-			review.mainPanel.SetActive(false);
-			review.isTest = false;
-			review.counterShow = 3;
-			review.timerShow = 10;
-			review.activeStar = Blank("star_on");
-			review.disableStar = Blank("star_off");
-			review.startList = new System.Collections.Generic.List<Image>();
-			for (int i = 1; i <= 5; i++)
-			{
-				int n = i;
-				Button s = Tap("RateStar" + i, review.mainPanel.transform, () => review.RateStar(n), -600f + 200f * i, 100f);
-				s.GetComponent<Image>().sprite = review.disableStar;
-				review.startList.Add(s.GetComponent<Image>());
-			}
-			review.t_submit = Make("BtnSubmit", review.mainPanel.transform, typeof(Text), typeof(Button)).GetComponent<Text>();
-			review.t_submit.text = "Submit";
-			review.t_submit.color = new Color(0.5f, 0.5f, 0.5f);
-			review.t_submit.GetComponent<Button>().interactable = false;
-			review.t_submit.GetComponent<Button>().onClick.AddListener(review.Submit);
-			Tap("BtnReviewLater", review.mainPanel.transform, review.Hide, 0f, -300f, NAnimationButton.SoundType.ButtonClose);
+			Review(canvas);
 
 			// First-run privacy popup, the no-video alert, the purchase wait and the no-network alert.
 			NPopupGDPR gdpr = Make<NPopupGDPR>("GDPR", canvas);
@@ -267,5 +245,41 @@ public static partial class Host
 			nofi.title = "Word game";
 			nofi.msg = "New words are waiting for you!";
 		});
+	}
+
+	/// <summary>The rate-us panel (WordMain, MainScene): five stars and a submit that lights up once a star is chosen.</summary>
+	public static NReview Review(Transform canvas)
+	{
+		NReview review = Make<NReview>("Review", canvas);
+		review.mainPanel = Img("PanelReview", review.transform).gameObject;
+		review.mainPanel.SetActive(false);
+		review.isTest = false;
+		review.counterShow = 3;
+		review.timerShow = 10;
+		review.activeStar = Blank("star_on");
+		review.disableStar = Blank("star_off");
+		review.startList = new System.Collections.Generic.List<Image>();
+		Button Tap(string name, UnityAction call, float x, float y)
+		{
+			Button b = Btn(name, review.mainPanel.transform);
+			b.onClick.AddListener(call);
+			b.gameObject.AddComponent<NAnimationButton>();
+			b.transform.localPosition = new Vector3(x, y, 0f);
+			return b;
+		}
+		for (int i = 1; i <= 5; i++)
+		{
+			int n = i;
+			Image star = Tap("RateStar" + n, () => review.RateStar(n), -600f + 200f * n, 100f).GetComponent<Image>();
+			star.sprite = review.disableStar;
+			review.startList.Add(star);
+		}
+		review.t_submit = Make("BtnSubmit", review.mainPanel.transform, typeof(Text), typeof(Button)).GetComponent<Text>();
+		review.t_submit.text = "Submit";
+		review.t_submit.color = new Color(0.5f, 0.5f, 0.5f);
+		review.t_submit.GetComponent<Button>().interactable = false;
+		review.t_submit.GetComponent<Button>().onClick.AddListener(review.Submit);
+		Tap("BtnReviewLater", review.Hide, 0f, -300f).GetComponent<NAnimationButton>().soundType = NAnimationButton.SoundType.ButtonClose;
+		return review;
 	}
 }
