@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -41,9 +42,14 @@ static class Play
 		return "";
 	}
 
+	/// <summary>Every dump line of one object, in the order printed.</summary>
+	public static string[] All(string output, string path) => output.Split('\n').Where(l => l.StartsWith(path + " ")).ToArray();
+
 	/// <summary>The engine afresh in this process, with its own data folder, for tests of the rules.</summary>
 	public static void Fresh()
 	{
+		// The server that Host.Start starts in this process keeps its players in a file of the run's own.
+		Environment.SetEnvironmentVariable("WORDGAME_SERVER_DATA", Environment.GetEnvironmentVariable("WORDGAME_SERVER_DATA") ?? Path.Combine(Folder(), "players.json"));
 		EngineHost.DataFolder = Folder();
 		EngineHost.Reset();
 	}
