@@ -119,7 +119,7 @@ public static partial class Host
 			NSetContentScrollBar content = Make<NSetContentScrollBar>("ScrollContent", list);
 			content.rec = list;
 			((RectTransform)content.transform).sizeDelta = new Vector2(900f, 0f);
-			Text outline = At(Label("TextOutline", game.transform, "Wordom"), 0f, 200f);
+			Text outline = At(Label("TextOutline", game.transform, "Letter"), 0f, 200f);
 			outline.gameObject.AddComponent<BetterOutline>().effectDistance = new Vector2(2f, 2f);
 			Gradient gradient = At(Label("TextGradient", game.transform, "Level"), 0f, 100f).gameObject.AddComponent<Gradient>();
 			gradient.topColor = new Color32(255, 220, 80, 255);

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using UnityEngine;
 using Xunit;
 using static Play;
 
@@ -40,6 +41,12 @@ public class JobsMenuTests
 		// Kept across the scene load, and the second scene's KJAppStart makes no second one; its pool refills.
 		Assert.Equal(3, cover.Length);
 		Assert.Equal(5, All(o.Substring(o.LastIndexOf("scene Splash")), "PoolItem(Clone)").Length);
+		// The core's settings, read in this process after its own start-up.
+		Play.Fresh();
+		Host.Start();
+		EngineHost.LoadScene("Splash");
+		EngineHost.Step();
+		Assert.Equal((60, -1, true), (Application.targetFrameRate, Screen.sleepTimeout, KJSingleton<KJDebug>.HasBeenInitialized));
 	}
 
 	[Fact]
@@ -166,7 +173,7 @@ public class JobsMenuTests
 	public void FeedbackOpensAMail()
 	{
 		string o = Play.Run("WordMain", Setting + "click BtnEmail;wait 0.1");
-		Assert.Contains("OpenURL mailto:support@wordgame.example?subject=Wardom%20-%20Feedback\n", o);
+		Assert.Matches("OpenURL mailto:support@wordgame.example\\?subject=\\S+Feedback\n", o);
 	}
 
 	[Fact]

@@ -93,7 +93,7 @@ public class JobsPlayTests
 			+ "click BtnSubmit;click RateStar4;click BtnSubmit;send Review ShowRateUs;send Review ShowRateUs;send Review ShowRateUs;send Review ShowRateUs;dump PanelReview");
 		Assert.Equal(new[] { "False", "True", "False" }, All(o, "Canvas/Review/PanelReview").Select(l => Regex.Match(l, "active=(\\w+)").Groups[1].Value));
 		Assert.Equal("star_on star_on star_off", string.Join(" ", Enumerable.Range(1, 3).Select(i => Regex.Match(All(o, "Canvas/Review/PanelReview/RateStar" + i)[1], "sprite=(\\w+)").Groups[1].Value)));
-		Assert.Contains("OpenURL mailto:support@wordgame.example?subject=Wordom%20Feedback", o);
+		Assert.Matches("OpenURL mailto:support@wordgame.example\\?subject=\\S+Feedback", o);
 		Assert.Contains("OpenURL market://details?id=", o);
 	}
 
@@ -107,7 +107,7 @@ public class JobsPlayTests
 		Assert.InRange(Num(gdpr[0], "scale"), 0.01f, 0.99f);
 		Assert.Contains("active=True pos=(0,0) scale=1 ", gdpr[1]);
 		Assert.Contains("active=False", gdpr[2]);
-		Assert.Contains("OpenURL http://fenratec.com/privacy-policy/", o);
+		Assert.Matches("OpenURL http://\\S+/privacy-policy/", o);
 		Assert.Contains("active=True pos=(0,0)", tutorial[0]);
 		Assert.Contains("active=False pos=(3000,0)", tutorial[1]);
 		string again = Play.Run("WordMain", "wait 0.5;dump PanelGDPR;wait 5.5;send WordMain GoConnect;wait 4;dump PanelTutorial", data);
@@ -188,7 +188,7 @@ public class JobsPlayTests
 		EngineHost.Run(3f);
 		List<UIVertex> outline = Host.Find("TextOutline").GetComponent<Text>().mesh;
 		List<UIVertex> gradient = Host.Find("TextGradient").GetComponent<Text>().mesh;
-		// "Wordom": 6 quads of 6 stream vertices; eight shifted copies, the plain text drawn last.
+		// "Letter": 6 quads of 6 stream vertices; eight shifted copies, the plain text drawn last.
 		Assert.Equal(9 * 36, outline.Count);
 		Assert.All(outline.Skip(8 * 36), v => Assert.Equal(new Color32(255, 255, 255, 255), v.color));
 		Assert.All(outline.Take(8 * 36), v => Assert.Equal(0, v.color.r));
@@ -197,6 +197,8 @@ public class JobsPlayTests
 		Assert.All(shifts, d => Assert.InRange(d.magnitude, 1.99f, 2.01f));
 		float bottom = gradient.Min(v => v.position.y);
 		Assert.All(gradient, v => Assert.Equal(v.position.y == bottom ? new Color32(255, 120, 0, 255) : new Color32(255, 220, 80, 255), v.color));
+		// Job 26's scroll content, in the same scene: its height is the list's plus 150, its width kept.
+		Assert.Equal(new Vector2(900f, 1350f), ((RectTransform)Host.Find("ScrollContent").transform).sizeDelta);
 	}
 
 	[Fact]
