@@ -13,7 +13,7 @@ public static class PlayerPrefsX
 		PlayerPrefs.SetInt(key, value ? 1 : 0);
 	}
 
-	public static long GetLong(string key, long defaultValue = 0)
+	public static long GetLong(string key, long defaultValue)
 	{
 		long value;
 		return long.TryParse(PlayerPrefs.GetString(key, ""), out value) ? value : defaultValue;

@@ -1,22 +1,13 @@
-// Stand-in for the scene-transition asset (Transitioner): covers the screen, changes scene and
-// uncovers, each step taking transitionTime seconds of unscaled time. There is nothing to draw,
-// so the cover is kept as state. Keep it on a root object: the first one stays across scenes.
+// Stand-in for the scene-transition asset (Transitioner): covers the screen, after transitionTime seconds
+// of unscaled time changes scene, and uncovers. There is nothing to draw, so each step is only logged.
+// Keep it on a root object: the first one stays across scenes.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public class Transitioner : MonoBehaviour
 {
-	public enum State
-	{
-		Uncovered,
-		Covering,
-		Covered,
-		Uncovering
-	}
-
 	public static Transitioner Instance;
 	public float transitionTime = 0.5f;
-	public State state;
 
 	void Awake()
 	{
@@ -51,18 +42,11 @@ public class Transitioner : MonoBehaviour
 	void Cover(System.Action then)
 	{
 		Debug.Log("Transitioner: covering");
-		state = State.Covering;
-		LeanTween.delayedCall(transitionTime, () =>
-		{
-			state = State.Covered;
-			if (then != null) then();
-		}).setUseEstimatedTime(true);
+		LeanTween.delayedCall(transitionTime, then).setUseEstimatedTime(true);
 	}
 
 	void Uncover()
 	{
 		Debug.Log("Transitioner: uncovering");
-		state = State.Uncovering;
-		LeanTween.delayedCall(transitionTime, () => state = State.Uncovered).setUseEstimatedTime(true);
 	}
 }

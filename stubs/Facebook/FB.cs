@@ -10,44 +10,36 @@ namespace Facebook.Unity
 {
 	public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET }
 
 	public interface IResult
 	{
 		string Error { get; }
-		bool Cancelled { get; }
 		string RawResult { get; }
 		IDictionary<string, object> ResultDictionary { get; }
 	}
 
 	public interface IGraphResult : IResult { }
 
-	public interface ILoginResult : IResult
-	{
-		AccessToken AccessToken { get; }
-	}
+	public interface ILoginResult : IResult { }
 
 	public class AccessToken
 	{
 		public static AccessToken CurrentAccessToken { get; internal set; }
 		public string UserId { get; internal set; }
-		public string TokenString { get; internal set; }
 	}
 
 	class Result : IGraphResult, ILoginResult
 	{
 		public string Error { get; set; }
-		public bool Cancelled { get { return false; } }
 		public string RawResult { get; set; }
 		public IDictionary<string, object> ResultDictionary { get; set; }
-		public AccessToken AccessToken { get; set; }
 
 		public Result(Dictionary<string, object> answer, string error)
 		{
 			ResultDictionary = answer;
 			RawResult = JsonSerializer.Serialize(answer);
 			Error = error;
-			AccessToken = AccessToken.CurrentAccessToken;
 		}
 	}
 
@@ -62,16 +54,16 @@ namespace Facebook.Unity
 			return string.IsNullOrEmpty(value) ? plain : value;
 		}
 
-		public static void Init(Action onInitComplete = null)
+		public static void Init(Action onInitComplete)
 		{
 			IsInitialized = true;
 			onInitComplete?.Invoke();
 		}
 
-		public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
+		public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
 			string id = Setting("WORDGAME_FB_ID", "1001");
-			AccessToken.CurrentAccessToken = new AccessToken { UserId = id, TokenString = "token-" + id };
+			AccessToken.CurrentAccessToken = new AccessToken { UserId = id };
 			UnityEngine.Debug.Log("Facebook: signed in as " + id);
 			callback?.Invoke(new Result(new Dictionary<string, object> { ["user_id"] = id, ["access_token"] = "token-" + id }, null));
 		}
@@ -82,7 +74,7 @@ namespace Facebook.Unity
 		}
 
 		// Answers "/me?fields=a,b,..." with the fields id, name, email, picture and friends (each friend as {"id": ...}).
-		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null)
+		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
 		{
 			var answer = new Dictionary<string, object>();
 			string[] parts = query.Split('?');

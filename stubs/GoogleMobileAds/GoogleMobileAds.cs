@@ -38,7 +38,7 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public enum AdPosition { Top, Bottom }
+	public enum AdPosition { Bottom }
 
 	public class AdFailedToLoadEventArgs : EventArgs
 	{

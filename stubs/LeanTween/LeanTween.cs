@@ -174,7 +174,7 @@ public static class LeanTween
 		if (d != null) d.resume();
 	}
 
-	public static LTSeq sequence(bool initSequence = true)
+	public static LTSeq sequence(bool initSequence)
 	{
 		return new LTSeq();
 	}

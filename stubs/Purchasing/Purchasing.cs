@@ -9,10 +9,10 @@ using UnityEngine.Purchasing.Extension;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, UserCancelled, PaymentDeclined, Unknown }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	public enum ProductType { Consumable }
+	public enum PurchaseProcessingResult { Complete }
+	public enum PurchaseFailureReason { PaymentDeclined }
+	public enum InitializationFailureReason { }
 
 	public interface IStoreListener
 	{
@@ -44,12 +44,10 @@ namespace UnityEngine.Purchasing
 	{
 		public string id { get; private set; }
 		public string storeSpecificId { get; private set; }
-		public ProductType type { get; private set; }
 
 		public ProductDefinition(string id, ProductType type)
 		{
 			this.id = storeSpecificId = id;
-			this.type = type;
 		}
 	}
 
@@ -136,7 +134,7 @@ namespace UnityEngine.Purchasing
 	{
 		internal readonly List<Product> products = new List<Product>();
 
-		public static ConfigurationBuilder Instance(IPurchasingModule module, params IPurchasingModule[] more)
+		public static ConfigurationBuilder Instance(IPurchasingModule module)
 		{
 			return new ConfigurationBuilder();
 		}

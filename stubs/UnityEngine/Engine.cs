@@ -302,7 +302,6 @@ namespace UnityEngine
 			}
 			coroutines.RemoveAll(c => !c.owner);
 			invokes.RemoveAll(i => !i.owner);
-			SceneManagement.SceneManager.current = name;
 			Console.WriteLine("scene " + name);
 			loading++;
 			try

@@ -17,14 +17,14 @@ namespace UnityEngine
 		}
 	}
 
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public enum AudioRolloffMode { Linear }
 
 	public class AudioSource : Behaviour
 	{
 		float _volume = 1f, delay;
 		public AudioClip clip;
-		public float pitch = 1f, panStereo, spatialBlend, minDistance = 1f, maxDistance = 500f, dopplerLevel = 1f, time;
-		public bool loop, playOnAwake = true, mute;
+		public float pitch = 1f, panStereo, spatialBlend, maxDistance = 500f, dopplerLevel = 1f, time;
+		public bool loop;
 		public AudioRolloffMode rolloffMode;
 		public bool isPlaying { get; private set; }
 
@@ -80,10 +80,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture;
-		public Rect rect;
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, name = texture?.name };
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { name = texture?.name };
 	}
 
 	public class Shader : Object
@@ -104,16 +101,10 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
+		public void Play() { }
 	}
 
-	public class Animator : Behaviour
-	{
-		public void Play(string state) => Debug.Log("Animator " + name + " plays " + state);
-		public void SetTrigger(string trigger) => Debug.Log("Animator " + name + " trigger " + trigger);
-	}
+	public class Animator : Behaviour { }
 
 	public class Light : Behaviour
 	{
@@ -134,7 +125,6 @@ namespace UnityEngine
 		public string error { get; private set; }
 		public bool isDone { get; private set; }
 		public string text => System.Text.Encoding.UTF8.GetString(bytes);
-		public byte[] bytesData => bytes;
 
 		public WWW(string url) : this(url, null) { }
 

@@ -11,8 +11,8 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int a, int b) { } }
+	[AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 
@@ -40,8 +40,6 @@ namespace UnityEngine
 		public override string ToString() => name + " (" + GetType().Name + ")";
 
 		public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
-		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
-		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -68,31 +66,18 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, false);
 		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, false);
-		public static T Instantiate<T>(T original, Transform parent, bool worldStays) where T : Object => (T)Engine.Clone(original, parent, worldStays);
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			T copy = (T)Engine.Clone(original, null, false);
-			Transform t = (copy as GameObject)?.transform ?? (copy as Component)?.transform;
-			t.position = position;
-			t.rotation = rotation;
-			return copy;
-		}
 	}
 
 	public class Collider : Component { }
 	public class BoxCollider : Collider { }
 
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
-	public enum Space { World, Self }
+	public enum PrimitiveType { Cube }
 
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfFlag = true, asset, keep;
 		public string tag = "Untagged";
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name, params Type[] types)
 		{
@@ -112,11 +97,6 @@ namespace UnityEngine
 		internal bool InScene => !destroyed && !transform.root.gameObject.asset;
 
 		public static GameObject CreatePrimitive(PrimitiveType type) => new GameObject(type.ToString(), type == PrimitiveType.Cube ? typeof(BoxCollider) : typeof(Collider));
-
-		public static GameObject Find(string name)
-		{
-			return Engine.objects.FirstOrDefault(g => g.InScene && g.activeInHierarchy && g.name == name);
-		}
 
 		public void SetActive(bool value)
 		{
@@ -140,8 +120,6 @@ namespace UnityEngine
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 		public Component GetComponent(Type t) => components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-
-		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
@@ -169,20 +147,14 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag => gameObject.tag;
 
 		public override string name
 		{
 			get { return gameObject.name; }
-			set { gameObject.name = value; }
 		}
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 	}
 
 	public class Behaviour : Component
@@ -191,7 +163,6 @@ namespace UnityEngine
 
 		public bool enabled
 		{
-			get { return enabledFlag; }
 			set
 			{
 				if (value == enabledFlag) return;
@@ -216,19 +187,7 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopCoroutine(Coroutine co)
-		{
-			if (co != null) co.done = true;
-		}
-
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine co in Engine.coroutines.Where(c => c.owner == this)) co.done = true;
-		}
-
 		public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
-		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-		public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.owner == this && i.method == methodName);
 	}
 
 	public class YieldInstruction { }
@@ -285,7 +244,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -300,9 +259,7 @@ namespace UnityEngine
 		}
 
 		public Transform root => parentT == null ? this : parentT.root;
-		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		internal IEnumerable<Transform> Tree()
 		{
@@ -312,8 +269,6 @@ namespace UnityEngine
 				foreach (Transform d in c.Tree()) yield return d;
 			}
 		}
-
-		public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
 
 		public void SetParent(Transform p, bool worldPositionStays = true)
 		{
@@ -331,18 +286,6 @@ namespace UnityEngine
 				localScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
 			}
 			if (wasActive != gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject, !wasActive);
-		}
-
-		public void SetAsLastSibling()
-		{
-			parentT?.children.Remove(this);
-			parentT?.children.Add(this);
-		}
-
-		public void SetSiblingIndex(int i)
-		{
-			parentT?.children.Remove(this);
-			parentT?.children.Insert(i, this);
 		}
 
 		public Quaternion rotation
@@ -377,38 +320,10 @@ namespace UnityEngine
 			get { return localRotation.eulerAngles; }
 			set { localRotation = Quaternion.Euler(value); }
 		}
-
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public void Rotate(Vector3 eulers, Space space = Space.Self)
-		{
-			if (space == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
-			else rotation = Quaternion.Euler(eulers) * rotation;
-		}
-
-		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 	}
 
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta = new Vector2(100, 100);
-		public Rect rect => new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y);
-
-		public Vector2 anchoredPosition
-		{
-			get { return localPosition; }
-			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-		}
 	}
 }

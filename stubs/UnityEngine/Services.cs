@@ -14,7 +14,6 @@ namespace UnityEngine
 		public const float FrameTime = 1f / 60f;
 		public static float time, unscaledTime, deltaTime, unscaledDeltaTime, timeScale = 1f;
 		public static int frameCount;
-		public static float realtimeSinceStartup => unscaledTime;
 
 		internal static void Advance()
 		{
@@ -33,8 +32,8 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum RuntimePlatform { OSXPlayer, IPhonePlayer, Android }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -53,7 +52,7 @@ namespace UnityEngine
 		public static float dpi = 420f;
 	}
 
-	public enum KeyCode { None, Space, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Escape }
+	public enum KeyCode { A, D }
 
 	public static class Input
 	{
@@ -65,7 +64,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) => Console.WriteLine(message);
 		public static void LogWarning(object message) => Console.WriteLine(message);
-		public static void LogError(object message) => Console.WriteLine(message);
 		public static void LogException(Exception e) => Console.WriteLine(e);
 	}
 
@@ -126,18 +124,9 @@ namespace UnityEngine
 		static bool Get(string key, JsonValueKind kind, out JsonElement e) => Prefs.TryGetValue(key, out e) && e.ValueKind == kind;
 
 		public static void SetInt(string key, int value) => Set(key, value);
-		public static void SetFloat(string key, float value) => Set(key, (double)value + 0.0);
 		public static void SetString(string key, string value) => Set(key, value);
 		public static int GetInt(string key, int d = 0) => Get(key, JsonValueKind.Number, out JsonElement e) && e.TryGetInt32(out int v) ? v : d;
-		public static float GetFloat(string key, float d = 0f) => Get(key, JsonValueKind.Number, out JsonElement e) ? (float)e.GetDouble() : d;
 		public static string GetString(string key, string d = "") => Get(key, JsonValueKind.String, out JsonElement e) ? e.GetString() : d;
-		public static bool HasKey(string key) => Prefs.ContainsKey(key);
-
-		public static void DeleteKey(string key)
-		{
-			Prefs.Remove(key);
-			Save();
-		}
 
 		public static void DeleteAll()
 		{
@@ -170,17 +159,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name;
-		public int buildIndex;
-	}
-
 	public static class SceneManager
 	{
-		internal static string current;
-
-		public static Scene GetActiveScene() => new Scene { name = current, buildIndex = EngineHost.sceneOrder.IndexOf(current) };
 		public static void LoadScene(int buildIndex) => LoadScene(EngineHost.sceneOrder[buildIndex]);
 
 		public static void LoadScene(string name)

@@ -14,7 +14,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) => listeners.Add(call);
-		public void RemoveAllListeners() => listeners.Clear();
 
 		public void Invoke()
 		{
@@ -25,7 +24,7 @@ namespace UnityEngine.Events
 
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+	public enum RenderMode { ScreenSpaceCamera }
 
 	public class Canvas : Behaviour
 	{
@@ -38,7 +37,6 @@ namespace UnityEngine
 	public class CanvasGroup : Behaviour
 	{
 		float _alpha = 1f;
-		public bool interactable = true, blocksRaycasts = true;
 
 		public float alpha
 		{
@@ -54,7 +52,7 @@ namespace UnityEngine.UI
 	{
 		public Vector3 position;
 		public Color32 color;
-		public Vector2 uv0, uv1;
+		public Vector2 uv1;
 	}
 
 	public class VertexHelper
