@@ -20,7 +20,7 @@ public static partial class Host
 		Transform Stage()
 		{
 			Canvas c = Make<Canvas>("Canvas");
-			c.worldCamera = Make<Camera>("Camera");
+			Make<Camera>("Camera");
 			return c.transform;
 		}
 		void Back(Transform canvas)

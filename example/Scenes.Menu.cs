@@ -65,7 +65,7 @@ public static partial class Host
 
 		EngineHost.RegisterScene("WordMain", () =>
 		{
-			Make("Main Camera", null, typeof(Camera)).tag = "MainCamera";
+			Make("Main Camera", null, typeof(Camera));
 			// Managers that keep themselves across scenes: root objects.
 			Make<NProfileManager>("ProfileManager");
 			Make<NDatabase>("Database");

@@ -13,7 +13,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
-		internal static readonly List<(Object obj, float at)> doomed = new List<(Object, float)>();
+		internal static readonly List<Object> doomed = new List<Object>();
 		internal static int loading;
 		internal static List<Component> pending = new List<Component>();
 		internal static string nextScene;
@@ -103,11 +103,12 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Destroy(Object obj, float t)
+		// Inside a frame the object goes at the frame's end, as in the engine.
+		internal static void Destroy(Object obj)
 		{
 			if (obj is null) return;
-			if (t <= 0f && !inFrame) DestroyNow(obj);
-			else doomed.Add((obj, Time.time + t));
+			if (!inFrame) DestroyNow(obj);
+			else doomed.Add(obj);
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -175,7 +176,6 @@ namespace UnityEngine
 		{
 			GameObject go = new GameObject(src.name + (map.Count == 0 ? "(Clone)" : ""));
 			go.activeSelfFlag = src.activeSelfFlag;
-			go.tag = src.tag;
 			map[src] = go;
 			RectTransform s = (RectTransform)src.transform, d = (RectTransform)go.transform;
 			d.localPosition = s.localPosition;
@@ -277,11 +277,8 @@ namespace UnityEngine
 			}
 			foreach (UI.Graphic g in live.OfType<UI.Graphic>().Where(g => g.dirty && !g.destroyed)) g.Rebuild();
 			inFrame = false;
-			foreach (var d in doomed.Where(d => d.at <= Time.time).ToArray())
-			{
-				doomed.Remove(d);
-				DestroyNow(d.obj);
-			}
+			foreach (Object d in doomed.ToArray()) DestroyNow(d);
+			doomed.Clear();
 			Input.down.Clear();
 			Input.down.UnionWith(Input.next);
 			Input.next.Clear();

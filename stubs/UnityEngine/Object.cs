@@ -39,7 +39,7 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name + " (" + GetType().Name + ")";
 
-		public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
+		public static void Destroy(Object obj) => Engine.Destroy(obj);
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -77,7 +77,6 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfFlag = true, asset, keep;
-		public string tag = "Untagged";
 
 		public GameObject(string name, params Type[] types)
 		{

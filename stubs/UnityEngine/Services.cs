@@ -13,11 +13,9 @@ namespace UnityEngine
 	{
 		public const float FrameTime = 1f / 60f;
 		public static float time, unscaledTime, deltaTime, unscaledDeltaTime, timeScale = 1f;
-		public static int frameCount;
 
 		internal static void Advance()
 		{
-			frameCount++;
 			unscaledDeltaTime = FrameTime;
 			deltaTime = FrameTime * timeScale;
 			unscaledTime += unscaledDeltaTime;
@@ -27,7 +25,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			time = unscaledTime = deltaTime = unscaledDeltaTime = 0f;
-			frameCount = 0;
 			timeScale = 1f;
 		}
 	}

@@ -31,7 +31,6 @@ namespace UnityEngine
 		public bool overrideSorting;
 		public int sortingOrder;
 		public RenderMode renderMode;
-		public Camera worldCamera;
 	}
 
 	public class CanvasGroup : Behaviour
