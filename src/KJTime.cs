@@ -36,11 +36,16 @@ public static class KJTime
 
 	private static Driver driver;
 
+	/// <summary>Runs the callback every frame until removed; a pending entry of the same callback is replaced.</summary>
 	public static void Add(TimeSpaceType type, KJ.VoidDelegate callback)
 	{
 		Put(new Entry { type = type, callback = callback, count = -1 });
 	}
 
+	/// <summary>
+	/// Runs the callback count times, one every delay seconds, the first after delay; a pending entry of
+	/// the same callback (an equal delegate) is replaced.
+	/// </summary>
 	public static void Add(KJ.VoidDelegate callback, float delay, int count = 1)
 	{
 		Add(TimeSpaceType.Game, callback, delay, count);
@@ -64,6 +69,7 @@ public static class KJTime
 			Object.DontDestroyOnLoad(gameObject);
 			driver = gameObject.AddComponent<Driver>();
 		}
+		Remove(entry.callback);
 		entries.Add(entry);
 	}
 
@@ -79,13 +85,17 @@ public static class KJTime
 		}
 	}
 
+	/// <summary>Drops the game-time entries; System ones (the toolkit's own) run on.</summary>
 	public static void RemoveAll()
 	{
-		foreach (Entry entry in entries)
+		for (int i = entries.Count - 1; i >= 0; i--)
 		{
-			entry.removed = true;
+			if (entries[i].type == TimeSpaceType.Game)
+			{
+				entries[i].removed = true;
+				entries.RemoveAt(i);
+			}
 		}
-		entries.Clear();
 	}
 
 	private static void Tick()

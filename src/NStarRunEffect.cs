@@ -16,15 +16,8 @@ public class NStarRunEffect : MonoBehaviour {
     void Start()
     {
         addStar = NHeaderMain.Instance.comboCount - 1;
-        // The level star total is written to prefs at once; the profile total is raised only after
-        // 1 second.
+        // The level star total is written to prefs at once.
         PlayerPrefs.SetInt(NHeaderMain.Instance.keySave, NHeaderMain.Instance.gameStar + addStar);
-
-        KJTime.Add(() => {
-
-            NProfileManager.Instance.totalStar += addStar;
-           
-        }, 1f, 1);
     }
 
     public void GetStar()

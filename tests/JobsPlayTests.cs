@@ -18,17 +18,19 @@ public class JobsPlayTests
 	[Fact]
 	public void HeaderCombosRunStarsThatCountUpAndFlyToTheTotal()
 	{
+		string data = Play.Folder();
 		string o = Play.Run("WordMain", Connect + "send Header DeployCombo;wait 0.5;send Header DeployCombo;wait 0.05;dump Canary;wait 2;send Header DeployCombo;wait 3;"
-			+ "dump Header;send Header ShowSaveGameStar starConnect;dump TextGameStar;send ConnectGame Complete 0;wait 0.1;dump TotalStar;wait 4;dump TotalStar;dump HeaderStar;dump GameStar");
+			+ "dump Header;send Header ShowSaveGameStar starConnect;dump TextGameStar;send ConnectGame Complete 0;wait 0.1;dump TotalStar;wait 4;dump TotalStar;dump HeaderStar;dump GameStar", data);
 		Assert.Contains("clip=01_Good volume=1 playing=True", o);
 		Assert.Equal(new[] { "ComboGood", "ComboGreat" }, All(o, "Canvas/Header/ComboBadgeConnect(Clone)").Select(l => Regex.Match(l, "sprite=(\\w+)").Groups[1].Value));
 		Assert.Equal(new[] { "\"+ 1\"", "\"+ 2\"" }, All(o, "Canvas/Header/StarRunConnect(Clone)/TextStarAdd").Select(l => l.Substring(l.IndexOf('"'))));
 		string[] game = All(o, "Canvas/Header/GameStar/TextGameStar"), total = All(o, "Canvas/ScreenComplete/Progress/TotalStar/TextTotalStarEnd");
 		Assert.Equal(new[] { "text=\"3\"", "text=\"3\"", "text=\"0\"" }, game.Select(l => l.Substring(l.IndexOf("text="))));
-		// Three stars jump from the game star to the total, which counts them in and is saved.
+		// Three stars jump from the game star to the total, which counts them in once and is saved.
 		Assert.Equal(3, All(o, "Canvas/Header/GameStar/IconGameStar/StarComplete(Clone)").Length);
-		Assert.Equal(Num(total[0], "text") + 3, Num(total[1], "text"));
-		Assert.EndsWith("text=\"" + Num(total[1], "text") + "\"", All(o, "Canvas/Header/HeaderStar/TextTotalStar").Last());
+		Assert.Equal(new[] { 0f, 3f }, total.Select(l => Num(l, "text")));
+		Assert.EndsWith("text=\"3\"", All(o, "Canvas/Header/HeaderStar/TextTotalStar").Last());
+		Assert.Contains("\"n_totalLevel\":3,", File.ReadAllText(Path.Combine(data, "playerprefs.json")));
 	}
 
 	[Fact]
@@ -118,7 +120,8 @@ public class JobsPlayTests
 	[Fact]
 	public void MusicCrossfadesChangesSetsEachBarAndFollowsZoneAndCombat()
 	{
-		string o = Play.Run("WordMain", "wait 6;dump Canary;send Canary PlayMapMusic;wait 1.5;dump Canary;wait 3;dump Canary;wait 3;"
+		// After a round trip to MainScene, whose leaving clears the game's timers, the music engine's own run on.
+		string o = Play.Run("WordMain", Connect + "click BtnBack;wait 6;dump Canary;send Canary PlayMapMusic;wait 1.5;dump Canary;wait 3;dump Canary;wait 3;"
 			+ "send Canary PlayBGMusic 1;wait 0.1;dump Canary;send Canary SwitchToCombat;wait 4;dump Canary");
 		string[] c = All(o, "Canary");
 		string Set(string line) => Regex.Match(line, "clip=(Set\\d)_Ruby volume=[\\d.]+ playing=True").Groups[1].Value;

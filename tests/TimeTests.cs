@@ -21,9 +21,28 @@ public class TimeTests
 		EngineHost.Run(1f);
 		Assert.Equal((5, 1, 1), (five, once, removed));
 		Assert.Equal(69, frames);
+		// RemoveAll drops the game-time timers only; the toolkit's System ones run on.
+		KJTime.Add(() => once++, 0.1f);
 		KJTime.RemoveAll();
 		EngineHost.Run(0.5f);
-		Assert.Equal(69, frames);
+		Assert.Equal((1, 99), (once, frames));
+	}
+
+	[Fact]
+	public void AddingAPendingCallbackAgainReplacesIt()
+	{
+		Play.Fresh();
+		int runs = 0, steps = 0;
+		KJ.VoidDelegate tick = () => runs++, step = () => steps++;
+		KJTime.Add(tick, 0.5f, 3);
+		KJTime.Add(KJTime.TimeSpaceType.System, step);
+		EngineHost.Run(0.3f);
+		KJTime.Add(tick, 0.5f);
+		KJTime.Add(KJTime.TimeSpaceType.System, step);
+		EngineHost.Run(0.4f);
+		Assert.Equal((0, 42), (runs, steps));
+		EngineHost.Run(2f);
+		Assert.Equal(1, runs);
 	}
 
 	[Fact]
