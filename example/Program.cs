@@ -55,7 +55,10 @@ public static partial class Host
 				Find(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(w[3]) : null);
 				break;
 			case "click":
-				Find(w[1]).GetComponent<Button>().onClick.Invoke();
+				Button button = Find(w[1]).GetComponent<Button>();
+				// The engine's input reaches only an interactable button that is active in the hierarchy.
+				if (button.interactable && button.gameObject.activeInHierarchy) button.onClick.Invoke();
+				else Console.WriteLine(w[1] + " can't be tapped");
 				break;
 			case "key":
 				EngineHost.PressKey(Enum.Parse<KeyCode>(w[1], true));
@@ -99,6 +102,13 @@ public static partial class Host
 	{
 		Transform t = g.transform;
 		string s = string.Format(CultureInfo.InvariantCulture, "{0} active={1} pos=({2:0.##},{3:0.##}) scale={4:0.##} rotZ={5:0.#}", PathOf(g), g.activeInHierarchy, t.localPosition.x, t.localPosition.y, t.localScale.x, t.localEulerAngles.z);
+		if (t is RectTransform r) s += string.Format(CultureInfo.InvariantCulture, " size=({0:0.##},{1:0.##})", r.sizeDelta.x, r.sizeDelta.y);
+		// The mesh that the UI built: its first and last vertex (draw order), its lowest and highest.
+		if (g.GetComponent<Graphic>() is Graphic m && m.mesh.Count > 0)
+		{
+			List<UIVertex> v = m.mesh.OrderBy(x => x.position.y).ToList();
+			s += $" mesh={v.Count} first={m.mesh[0].color} last={m.mesh[^1].color} bottom={v[0].color} top={v[^1].color}";
+		}
 		foreach (Component c in g.GetComponents<Component>())
 		{
 			if (c is Text x) s += " text=\"" + x.text.Replace("\n", "\\n") + "\"";

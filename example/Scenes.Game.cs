@@ -235,7 +235,7 @@ public class ConnectGame : MonoBehaviour
 	public UIScreenComplete_Connect complete;
 	public NObjectMove mover;
 
-	// The level of world 0 is finished: the complete screen is shown.
+	// The level of the selected world is finished: the complete screen is shown.
 	public void Complete(int level)
 	{
 		LevelsParser.selectedLevel = level;
@@ -245,7 +245,11 @@ public class ConnectGame : MonoBehaviour
 
 	public void Move(int count) => mover.MoveObject(count);
 
-	public void SelectWorld(int world) => NLevelSelectConnect.Instance.SetIcon(LevelsParser.levelParser.iconImage[world], World(world));
+	public void SelectWorld(int world)
+	{
+		LevelsParser.selectedWorld = world;
+		NLevelSelectConnect.Instance.SetIcon(LevelsParser.levelParser.iconImage[world], World(world));
+	}
 
 	public void Fade(string scene) => KJCore.Singleton.FadeToScene(scene);
 

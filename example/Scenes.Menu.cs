@@ -149,6 +149,11 @@ public static partial class Host
 			data.star_crossword = bars[3].start;
 			Tap("BtnHomeStats", stats.mainPanel.transform, wordMain.GoHome, -400f, 800f, NAnimationButton.SoundType.ButtonClose);
 
+			// The notifier schedules before the settings panel's toggle, whose saved "off" cancels it.
+			NNofi nofi = Make<NNofi>("Nofi", canvas);
+			nofi.title = "Word game";
+			nofi.msg = "New words are waiting for you!";
+
 			// Settings: music, sound and notification toggles, feedback mail and the Facebook login.
 			NSetting setting = Make<NSetting>("Setting", canvas);
 			setting.mainPanel = At(Img("PanelSetting", setting.transform).gameObject, 2000f, 0f);
@@ -158,7 +163,7 @@ public static partial class Host
 			music.image = music.GetComponent<Image>();
 			music.on = Blank("music_on");
 			music.off = Blank("music_off");
-			music.key = "tMusic";
+			music.key = "music";
 			NOnOffSound sound = At(Make("BtnSound", sp, typeof(Image), typeof(Button), typeof(NClickButton), typeof(NOnOffSound)), 0f, -150f).GetComponent<NOnOffSound>();
 			sound.image = sound.GetComponent<Image>();
 			sound.on = Blank("sound_on");
@@ -241,9 +246,6 @@ public static partial class Host
 			noNet.panel = Label("PanelNoNet", noNet.transform, "No internet connection").gameObject;
 			noNet.panel.SetActive(false);
 
-			NNofi nofi = Make<NNofi>("Nofi", canvas);
-			nofi.title = "Word game";
-			nofi.msg = "New words are waiting for you!";
 		});
 	}
 

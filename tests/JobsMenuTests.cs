@@ -137,9 +137,12 @@ public class JobsMenuTests
 		Assert.DoesNotContain("volume=1 playing=True", canary[0]);
 		Assert.Contains("sprite=music_on", music[1]);
 		Assert.Contains("clip=Main_music volume=1 playing=True", canary[1]);
-		o = Play.Run("WordMain", "wait 3;dump BtnMusic;dump Canary", data);
+		// Saved off: the next start mutes Main_music, and a tap brings it back.
+		o = Play.Run("WordMain", Setting + "dump BtnMusic;dump Canary;click BtnMusic;wait 1.5;dump Canary", data);
+		canary = All(o, "Canary");
 		Assert.Contains("sprite=music_off", Play.Line(o, "Canvas/Setting/PanelSetting/BtnMusic"));
-		Assert.DoesNotContain("volume=1 playing=True", Play.Line(o, "Canary"));
+		Assert.DoesNotContain("volume=1 playing=True", canary[0]);
+		Assert.Contains("clip=Main_music volume=1 playing=True", canary[1]);
 	}
 
 	[Fact]
@@ -167,6 +170,9 @@ public class JobsMenuTests
 		o = Play.Run("WordMain", "wait 2", data);
 		Assert.Contains("Analytics event: login", o);
 		Assert.DoesNotContain(" scheduled for ", o);
+		// On a later day, turned off: what the notifier schedules is cancelled by the saved "off".
+		o = Play.Run("WordMain", "wait 2", Data("{\"Nnofi\":\"0\",\"tNotification\":0}"));
+		Assert.True(o.IndexOf("All notifications cancelled") > o.LastIndexOf(" scheduled for "), o);
 	}
 
 	[Fact]

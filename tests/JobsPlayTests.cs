@@ -37,10 +37,10 @@ public class JobsPlayTests
 	public void LevelCompleteShowsTheLevelFillsTheBarAndOpensTheGiftAtTen()
 	{
 		string levels = string.Concat(Enumerable.Range(1, 8).Select(i => $"send ConnectGame Complete {i};wait 4;"));
-		string o = Play.Run("WordMain", Connect + "send ConnectGame Complete 0;wait 4;dump ScreenComplete;" + levels
+		string o = Play.Run("WordMain", Connect + "send ConnectGame SelectWorld 1;send ConnectGame Complete 0;wait 4;dump ScreenComplete;" + levels
 			+ "send ConnectGame Complete 9;wait 0.7;dump Gift;wait 2;dump Progress;wait 2;dump Gift;wait 3;dump Progress;dump TextCoin;dump PanelReview");
-		Assert.Contains("sprite=IconWorld0", Play.Line(o, "Canvas/ScreenComplete/CategoryIcon"));
-		Assert.EndsWith("text=\"Forest 1\"", Play.Line(o, "Canvas/ScreenComplete/TextCategoryLevel"));
+		Assert.Contains("sprite=IconWorld1", Play.Line(o, "Canvas/ScreenComplete/CategoryIcon"));
+		Assert.EndsWith("text=\"River 1\"", Play.Line(o, "Canvas/ScreenComplete/TextCategoryLevel"));
 		string[] bonus = All(o, "Canvas/ScreenComplete/Progress/TextBonus"), bar = All(o, "Canvas/ScreenComplete/Progress/BarBonus");
 		Assert.Equal(new[] { "1/10", "10/10", "0/10" }, bonus.Select(l => l.Split('"')[1]));
 		Assert.InRange(Num(bar[0], "fill"), 0.1f, 0.15f);
@@ -91,12 +91,16 @@ public class JobsPlayTests
 	[Fact]
 	public void RateUsComesOnTheThirdAskLightsStarsSendsByCountAndNeverReturns()
 	{
-		string o = Play.Run("WordMain", "wait 6;send Review ShowRateUs;send Review ShowRateUs;dump PanelReview;send Review ShowRateUs;click RateStar2;dump PanelReview;"
-			+ "click BtnSubmit;click RateStar4;click BtnSubmit;send Review ShowRateUs;send Review ShowRateUs;send Review ShowRateUs;send Review ShowRateUs;dump PanelReview");
+		string o = Play.Run("WordMain", "wait 6;send Review ShowRateUs;send Review ShowRateUs;dump PanelReview;send Review ShowRateUs;click BtnSubmit;click RateStar2;dump PanelReview;"
+			+ "click BtnSubmit;send Review ShowRateUs;send Review ShowRateUs;send Review ShowRateUs;send Review ShowRateUs;dump PanelReview");
 		Assert.Equal(new[] { "False", "True", "False" }, All(o, "Canvas/Review/PanelReview").Select(l => Regex.Match(l, "active=(\\w+)").Groups[1].Value));
 		Assert.Equal("star_on star_on star_off", string.Join(" ", Enumerable.Range(1, 3).Select(i => Regex.Match(All(o, "Canvas/Review/PanelReview/RateStar" + i)[1], "sprite=(\\w+)").Groups[1].Value)));
-		Assert.Matches("OpenURL mailto:support@wordgame.example\\?subject=\\S+Feedback", o);
+		// Submit can't be tapped before a star is chosen.
+		Assert.Contains("BtnSubmit can't be tapped", o);
+		Assert.Single(Regex.Matches(o, "OpenURL mailto:support@wordgame.example\\?subject=\\S+Feedback"));
+		o = Play.Run("WordMain", "wait 6;send Review ShowRateUs;send Review ShowRateUs;send Review ShowRateUs;click RateStar4;click BtnSubmit");
 		Assert.Contains("OpenURL market://details?id=", o);
+		Assert.DoesNotContain("mailto:", o);
 	}
 
 	[Fact]
@@ -156,24 +160,24 @@ public class JobsPlayTests
 		// A plain click button sounds without bouncing.
 		Assert.Contains("clip=Button_click volume=1 playing=True", sounds[3]);
 		Assert.Contains("scale=1 ", Play.Line(o, "Canvas/Setting/PanelSetting/BtnMusic"));
-		Assert.Contains("pos=(0,-1350) scale=1 rotZ=0 alpha=0", menu[0]);
-		Assert.Contains("pos=(0,-850) scale=1 rotZ=0 alpha=1", menu[1]);
+		Assert.Contains("pos=(0,-1350) scale=1 rotZ=0 size=(100,100) alpha=0", menu[0]);
+		Assert.Contains("pos=(0,-850) scale=1 rotZ=0 size=(100,100) alpha=1", menu[1]);
 	}
 
 	[Fact]
 	public void SmallPartsDoWhatTheirCodeSays()
 	{
-		string o = Play.Run("Splash", "wait 6;" + Connect + "send SnapDots SetActiveUI 1;send WordTab SetColorAndIcon 2;send ConnectGame SelectWorld 1;send ConnectGame Move 3;wait 0.3;dump ObjectMove;"
+		string o = Play.Run("Splash", "wait 6;" + Connect + "send SnapDots SetActiveUI 1;send WordTab SetColorAndIcon 2;send ConnectGame SelectWorld 3;send ConnectGame Move 3;wait 0.3;dump ObjectMove;"
 			+ "wait 1;send ExtraWord CollectCoin;wait 3;dump ScreenGame;dump PanelTutorial;dump TextCoin;send Transition TransitionWithoutChangingSceneDelay 2;wait 1;dump Memory;wait 1.5;send ConnectGame Fade WordMain;wait 2");
 		string items = "Canvas/ScreenGame/ObjectMove/MoveFrom/MoveItem(Clone)";
 		Assert.Equal(2 + 3, All(o, items).Length);
 		Assert.Equal(3, All(o, items).Count(l => l.Contains("pos=(0,1400)")));
-		Assert.Contains("scale=1.4 rotZ=0 sprite=Dot1 color=RGBA(1.000, 1.000, 1.000, 1.000)", o);
+		Assert.Matches("scale=1.4 rotZ=0 .* sprite=Dot1 color=RGBA\\(1.000, 1.000, 1.000, 1.000\\)", o);
 		Assert.Contains("sprite=Dot0 color=RGBA(0.500, 0.500, 0.500, 1.000)", o);
 		Assert.Contains("sprite=- color=RGBA(0.300, 0.500, 0.900, 1.000)", Play.Line(o, "Canvas/ScreenGame/WordTab"));
 		Assert.Contains("sprite=IconWorld2", Play.Line(o, "Canvas/ScreenGame/WordTab/WordTabIcon"));
-		Assert.Contains("sprite=IconWorld1", Play.Line(o, "Canvas/ScreenGame/LevelSelect/LevelSelectIcon"));
-		Assert.EndsWith("text=\"River\"", Play.Line(o, "Canvas/ScreenGame/LevelSelect/TextLevelSelect"));
+		Assert.Contains("sprite=IconWorld3", Play.Line(o, "Canvas/ScreenGame/LevelSelect/LevelSelectIcon"));
+		Assert.EndsWith("text=\"Ocean\"", Play.Line(o, "Canvas/ScreenGame/LevelSelect/TextLevelSelect"));
 		Assert.EndsWith("text=\"How to play\"", Play.Line(o, "Canvas/PopupTutorial/PanelTutorial/TextTutorialTitle"));
 		Assert.EndsWith("text=\"10\"", Play.Line(o, "Canvas/Header/HeaderCoin/TextCoin"));
 		// Covered for 2 s without a scene change, then the fade goes back to WordMain.
@@ -200,8 +204,13 @@ public class JobsPlayTests
 		Assert.All(shifts, d => Assert.InRange(d.magnitude, 1.99f, 2.01f));
 		float bottom = gradient.Min(v => v.position.y);
 		Assert.All(gradient, v => Assert.Equal(v.position.y == bottom ? new Color32(255, 120, 0, 255) : new Color32(255, 220, 80, 255), v.color));
-		// Job 26's scroll content, in the same scene: its height is the list's plus 150, its width kept.
-		Assert.Equal(new Vector2(900f, 1350f), ((RectTransform)Host.Find("ScrollContent").transform).sizeDelta);
+		// As dump shows them; job 26's scroll content, in the same scene: its height is the list's plus 150, its width kept.
+		StringWriter dump = new StringWriter();
+		System.Console.SetOut(dump);
+		foreach (string name in new[] { "TextOutline", "TextGradient", "ScrollContent" }) Host.Command("dump " + name);
+		Assert.Contains("mesh=324 first=RGBA(0, 0, 0, 128) last=RGBA(255, 255, 255, 255) ", dump.ToString());
+		Assert.Contains("bottom=RGBA(255, 120, 0, 255) top=RGBA(255, 220, 80, 255) ", dump.ToString());
+		Assert.Contains("size=(900,1350)", Play.Line(dump.ToString(), "Canvas/ScreenGame/ScrollList/ScrollContent"));
 	}
 
 	[Fact]
