@@ -188,6 +188,10 @@ public class JobsMenuTests
 		string server = Path.Combine(Play.Folder(), "players.json"), data = Data("{\"levelHidden\":7,\"levelConnect\":12,\"n_coin\":345,\"n_totalLevel\":21,\"LastUnlockedLevel\":3}");
 		File.WriteAllText(Path.Combine(data, "SaveData.txt"), "hidden-save");
 		string login = Setting + "click BtnFacebook;wait 2;dump FacebookLabel;";
+		// Offline, the empty answer makes the script throw: logged, and the session goes on.
+		string offline = Play.Run("WordMain", "net off;" + login, Play.Folder(), server);
+		Assert.Contains("IndexOutOfRangeException", offline);
+		Assert.NotEmpty(Play.Line(offline, "Canvas/Setting/PanelSetting/BtnFacebook/FacebookLabel"));
 		Assert.Contains("text=\"Logout\"", Play.Line(Play.Run("WordMain", login, data, server), "Canvas/Setting/PanelSetting/BtnFacebook/FacebookLabel"));
 		// Another device: a fresh data folder, the same player on the server.
 		data = Play.Folder();
@@ -223,7 +227,7 @@ public class JobsMenuTests
 		string o;
 		try
 		{
-			o = Play.Run("WordMain", "wait 6;click BtnLeaderBoard;wait 1;dump PanelLeaderBoard;click BtnLeaderBoardLogin;wait 3;dump ContentGlobal;click BtnFriend;wait 3;dump ContentFriend",
+			o = Play.Run("WordMain", "wait 6;click BtnLeaderBoard;wait 1;dump PanelLeaderBoard;click BtnFriend;wait 1;click BtnLeaderBoardLogin;wait 3;dump ContentGlobal;click BtnFriend;wait 3;dump ContentFriend",
 				Data("{\"n_totalLevel\":5}"), server);
 		}
 		finally
@@ -231,6 +235,8 @@ public class JobsMenuTests
 			Environment.SetEnvironmentVariable("WORDGAME_FB_FRIENDS", null);
 		}
 		const string board = "Canvas/LeaderBoard/PanelLeaderBoard/";
+		// Friends asked for while signed out: the script's exception is logged and the session goes on.
+		Assert.Contains("KeyNotFoundException", o);
 		Assert.Contains("active=True", Play.Line(o, board + "ViewFacebook"));
 		Assert.Contains("active=False", Play.Line(o, board + "ViewGlobal"));
 		// 100 best from the server, then the player's own rank appended in green.
@@ -244,5 +250,25 @@ public class JobsMenuTests
 		// Friends: the friend, then the player in green.
 		Assert.Equal(("P50", "Player One"), (Row(friend, "/Name", 0), Row(friend, "/Name", 1)));
 		Assert.Contains(Green, All(o, board + friend + "/RowLeaderBoard(Clone)")[1]);
+		// Players of three runs on one server file keep pictures that a fourth run still loads.
+		server = Path.Combine(Play.Folder(), "players.json");
+		string picture = Environment.GetEnvironmentVariable("WORDGAME_FB_PICTURE");
+		Environment.SetEnvironmentVariable("WORDGAME_FB_PICTURE", null);
+		try
+		{
+			foreach (string id in new[] { "7001", "7002", "7003", "7004" })
+			{
+				Environment.SetEnvironmentVariable("WORDGAME_FB_ID", id);
+				o = Play.Run("WordMain", Setting + "click BtnFacebook;wait 2;click BtnHomeSetting;wait 3;click BtnLeaderBoard;wait 3;dump ContentGlobal", null, server);
+			}
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("WORDGAME_FB_ID", null);
+			Environment.SetEnvironmentVariable("WORDGAME_FB_PICTURE", picture);
+		}
+		string[] avatars = All(o, board + "ViewGlobal/ContentGlobal/RowLeaderBoard(Clone)/Avatar");
+		Assert.Equal(4, avatars.Length);
+		Assert.All(avatars, a => Assert.DoesNotContain("sprite=avatar ", a));
 	}
 }

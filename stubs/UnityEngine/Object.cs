@@ -224,7 +224,19 @@ namespace UnityEngine
 					return;
 				}
 				IEnumerator top = stack.Peek();
-				if (!top.MoveNext())
+				bool more;
+				try
+				{
+					more = top.MoveNext();
+				}
+				catch (Exception e)
+				{
+					// As the engine does: the exception is logged and the coroutine ends; the frame goes on.
+					Debug.LogException(e);
+					done = true;
+					return;
+				}
+				if (!more)
 				{
 					stack.Pop();
 					continue;

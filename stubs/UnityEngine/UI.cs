@@ -15,9 +15,17 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) => listeners.Add(call);
 
+		// An exception thrown by a listener is logged, as the engine's input does, and the frame goes on.
 		public void Invoke()
 		{
-			foreach (UnityAction a in listeners.ToArray()) a();
+			try
+			{
+				foreach (UnityAction a in listeners.ToArray()) a();
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+			}
 		}
 	}
 }
