@@ -10,7 +10,7 @@ using static Play;
 /// <summary>Jobs 14–21 and 25–28, each started as the program starts it.</summary>
 public class JobsPlayTests
 {
-	// From the menu into MainScene, past NNativeGoogle's clearing of every timer 4 s in.
+	// From the menu into MainScene, past NNativeGoogle's clearing of every game-time timer 4 s in.
 	const string Connect = "wait 6;send WordMain GoConnect;wait 7;";
 
 	static float Num(string line, string key) => float.Parse(Regex.Match(line, key + "=[(\"]?(-?[\\d.]+)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
