@@ -57,6 +57,12 @@ public class NIAPItem : MonoBehaviour
 						}
 					}
 					maxCount--;
+					// The fake coins land last, after every real coin is counted.
+					if (maxCount == 0 && isFakeCoin && callback != null)
+					{
+						callback();
+						callback = null;
+					}
 
 					if (count >= 6)
 					{

@@ -39,7 +39,7 @@ public class NObjectMove : MonoBehaviour
     {
         GameObject moveObject = Instantiate(objectPrefab);
         moveObject.transform.SetParent(startPos.transform);
-        moveObject.transform.localPosition = startPos.transform.localPosition;
+        moveObject.transform.localPosition = Vector3.zero;
         moveObject.transform.localScale = Vector3.one;
         // The prefab needs a Canvas, or this line throws.
         moveObject.GetComponent<Canvas>().overrideSorting = true;

@@ -35,6 +35,7 @@ public class NProfileManager : MonoBehaviour
 		else
 		{
 			Destroy(gameObject);
+			return;
 		}
 
 

@@ -85,13 +85,15 @@ public class JobsMenuTests
 		string data = Play.Folder();
 		string o = Play.Run("WordMain", "wait 6;click BtnConnect;wait 1.5;dump Menu;dump HeaderCoin;wait 8;send Transition GoHome;wait 9;"
 			+ "click BtnHidden;wait 5;click BtnBack;wait 6;click BtnConnect;wait 8;send ProfileManager EndConnectMode;wait 9;"
-			+ "click BtnHidden;wait 5;send ProfileManager EndHiddenMode;wait 3", data);
+			+ "click BtnHidden;wait 5;send ProfileManager EndHiddenMode;wait 3;dump", data);
 		Assert.True(Pos(Play.Line(o, "Canvas/Menu")).y < -900f);
 		Assert.Contains("pos=(-380,83", Play.Line(o, "Canvas/Header/HeaderCoin"));
 		string[] scenes = o.Split('\n').Where(l => l.StartsWith("scene ")).Select(l => l.Substring(6)).ToArray();
 		Assert.Equal(new[] { "WordMain", "MainScene", "WordMain", "WordHidden", "WordMain", "MainScene", "WordMain", "WordHidden", "WordMain" }, scenes);
 		Assert.Contains("\"endconnect\":1", Prefs(data));
 		Assert.Contains("\"endhidden\":1", Prefs(data));
+		// Each return to WordMain drops the scene's copy of the profile manager; the kept one stays alone.
+		Assert.Single(All(o, "ProfileManager"));
 	}
 
 	[Fact]

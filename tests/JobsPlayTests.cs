@@ -167,10 +167,12 @@ public class JobsPlayTests
 	[Fact]
 	public void SmallPartsDoWhatTheirCodeSays()
 	{
-		string o = Play.Run("Splash", "wait 6;" + Connect + "send SnapDots SetActiveUI 1;send WordTab SetColorAndIcon 2;send ConnectGame SelectWorld 3;send ConnectGame Move 3;wait 0.3;dump ObjectMove;"
+		string o = Play.Run("Splash", "wait 6;" + Connect + "send SnapDots SetActiveUI 1;send WordTab SetColorAndIcon 2;send ConnectGame SelectWorld 3;send ConnectGame Move 3;dump MoveItem(Clone);wait 0.3;dump ObjectMove;"
 			+ "wait 1;send ExtraWord CollectCoin;wait 3;dump ScreenGame;dump PanelTutorial;dump TextCoin;send Transition TransitionWithoutChangingSceneDelay 2;wait 1;dump Memory;wait 1.5;send ConnectGame Fade WordMain;wait 2");
 		string items = "Canvas/ScreenGame/ObjectMove/MoveFrom/MoveItem(Clone)";
-		Assert.Equal(2 + 3, All(o, items).Length);
+		Assert.Equal(1 + 2 + 3, All(o, items).Length);
+		// A copy starts on the start object.
+		Assert.Contains("pos=(0,0)", All(o, items)[0]);
 		Assert.Equal(3, All(o, items).Count(l => l.Contains("pos=(0,1400)")));
 		Assert.Matches("scale=1.4 rotZ=0 .* sprite=Dot1 color=RGBA\\(1.000, 1.000, 1.000, 1.000\\)", o);
 		Assert.Contains("sprite=Dot0 color=RGBA(0.500, 0.500, 0.500, 1.000)", o);

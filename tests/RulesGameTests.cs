@@ -96,6 +96,13 @@ public class RulesGameTests
 		Assert.Equal(0.9f, t.Volume);
 		EngineHost.Run(2f);
 		Assert.Equal((0.9f, 1), (t.Volume, done));
+		// A fade started during another: the earlier end no longer fires.
+		t.FadeIn(4f, 0.2f);
+		EngineHost.Run(1f);
+		t.SetVolumeTarget(0f, 8f, () => done += 1000);
+		EngineHost.Run(3.5f);
+		Assert.Equal(1, done);
+		Assert.InRange(t.Volume, 0.15f, 0.3f);
 	}
 
 	[Fact]
@@ -300,5 +307,11 @@ public class RulesGameTests
 		Assert.False(PlayerPrefsX.GetBool("isRemoveAds"));
 		IAPController.Singleton.ProcessPurchase(new PurchaseEventArgs(new Product(new ProductDefinition(IAPSetting._removeAds, ProductType.Consumable))));
 		Assert.Equal((true, 1), (PlayerPrefsX.GetBool("isRemoveAds"), PlayerPrefs.GetInt("ADSREMOVED")));
+		// The coin animation tells its caller once every coin is counted.
+		int told = 0;
+		coins = NProfileManager.Instance.coin;
+		shop.iapItemList[0].AnimationCollectCoin(() => told = NProfileManager.Instance.coin);
+		EngineHost.Run(2f);
+		Assert.Equal(coins + 200, told);
 	}
 }
