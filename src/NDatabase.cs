@@ -11,7 +11,7 @@ public class NDatabase : MonoBehaviour
 {
 	public static NDatabase Instance;
 
-	public static string serverUrl= "http://203.0.113.10/wordmix/";
+	public static string serverUrl= "https://203.0.113.10/wordmix/";
 	string linkPost = serverUrl+"PostData.php";
 	string linkGet = serverUrl+"GetDataWorld.php";
 	string linkGetFriend = serverUrl+"GetDataFriend.php";
@@ -134,15 +134,16 @@ public class NDatabase : MonoBehaviour
 
 		WWW _resuilt = new WWW (linkPost, form);
 
-		if (_resuilt.error != null) {
-			print (_resuilt.error);
-		}
 		float runTime = 0;
 		while (!_resuilt.isDone && runTime < maxTime) {
 			runTime += requestTime;
 			yield return new WaitForSeconds (requestTime);
 		}
 		yield return _resuilt;
+		if (_resuilt.error != null) {
+			print (_resuilt.error);
+			yield break;
+		}
 
 		if (callbackPostData != null) {
 			callbackPostData ();
@@ -304,6 +305,7 @@ public class NDatabase : MonoBehaviour
 
 		print (NProfileManager.id);
 
+		listFB.Clear ();
 		listFB.Add (NProfileManager.id);
 
 		Debug.Log ("Found friends on FB, _friendCount ... " + _friendCount);
@@ -363,16 +365,16 @@ public class NDatabase : MonoBehaviour
 
 		WWW _resuilt = new WWW (linkPost, form);
 
-		if (_resuilt.error != null) {
-			print (_resuilt.error);
-		}
-
 		float runTime = 0;
 		while (!_resuilt.isDone && runTime < maxTime) {
 			runTime += requestTime;
 			yield return new WaitForSeconds (requestTime);
 		}
 		yield return _resuilt;
+		if (_resuilt.error != null) {
+			print (_resuilt.error);
+			yield break;
+		}
 
 		print (_resuilt.text);
 		if (_resuilt.text.Length > 3 && _resuilt.text.Substring (0, 4).Equals ("Done")) {
