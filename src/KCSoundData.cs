@@ -136,18 +136,9 @@ public class KCSoundData : MonoBehaviour
 				kCSoundEffectClip.currentIndex = 0;
 			}
 		}
-		// Without auto-reset the shared ring also sticks on its last source, so later sounds keep
-		// reusing that one source.
 		if (++this.currentSourceIndex == this.audioSources.Length)
 		{
-			if (!isAutoReset)
-			{
-				this.currentSourceIndex = this.audioSources.Length - 1;
-			}
-			else
-			{
-				this.currentSourceIndex = 0;
-			}
+			this.currentSourceIndex = 0;
 		}
 		return currentAudioSource;
 	}

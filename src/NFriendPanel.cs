@@ -44,8 +44,8 @@ public class NFriendPanel : MonoBehaviour
                 if (www.texture != null && avatar != null)
                 {
                     Texture2D widgetTexture = www.texture;
-                    int widgetWidth = www.texture.width;
-                    int widgetHeight = www.texture.height;
+                    int widgetWidth = widgetTexture.width;
+                    int widgetHeight = widgetTexture.height;
                     // Only the bottom-left 128x128 region is used; a 300x200 image becomes a
                     // 128x128 sprite, a 64x64 one stays whole.
                     if (widgetWidth > 128)

@@ -121,8 +121,10 @@ public class NGoogleAds : MonoBehaviour
     private void RequestInterstitial()
     {
         string adUnitId = NAdManager.Instance.adMobInterID;
-        // An interstitial is single use, so each reload builds a new object with its own handler
-        // set.
+        // An interstitial is single use, so each reload destroys the old object and builds a new one
+        // with its own handler set.
+        if (this.interstitial != null)
+            this.interstitial.Destroy();
         this.interstitial = new InterstitialAd(adUnitId);
         this.interstitial.OnAdLoaded += this.HandleInterstitialLoaded;
         this.interstitial.OnAdFailedToLoad += this.HandleInterstitialFailedToLoad;

@@ -178,12 +178,12 @@ public class NLeanTween : MonoBehaviour
 
     public static void TweenOutTop(GameObject g, float time = 0.6f, System.Action callback = null)
     {
-        // Set before the busy check, and its reset is only queued when the tween actually starts.
-        isTween = true;
-
         g.SetActive(true);
 
         if (LeanTween.isTweening(g)) return;
+
+        // Raised only when the tween starts, with its reset queued below.
+        isTween = true;
 
         if (callback != null)
         {
@@ -202,11 +202,11 @@ public class NLeanTween : MonoBehaviour
 
     public static void TweenOutButtom(GameObject g, float time = 0.6f, System.Action callback = null)
     {
-        isTween = true;
-
         g.SetActive(true);
 
         if (LeanTween.isTweening(g)) return;
+
+        isTween = true;
 
         if (callback != null)
         {

@@ -192,7 +192,7 @@ public class NProgressComplete : MonoBehaviour
         KJTime.Remove(AnimationProgress);
         isEnd = false;
         coinEffect.SetActive(true);
-        radialShine.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        radialShine.transform.localRotation = Quaternion.identity;
         LeanTween.rotateZ(radialShine, 180f, 3f);
 
         //Tween 3D Gift

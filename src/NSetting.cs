@@ -60,7 +60,7 @@ public class NSetting : MonoBehaviour
 
     /// <summary>
     /// Runs on every slide end; isTween stays true for 0.7s more so taps landing right after the
-    /// panel stops are still ignored.
+    /// panel stops are still ignored. Back on the main menu, the menu's own slide-in clears it.
     /// </summary>
     public void SetEndTween()
     {
@@ -72,7 +72,7 @@ public class NSetting : MonoBehaviour
             callback = null;
         }
 
-        KJTime.Add(() => { NWordMain.Instance.isTween = false; }, 0.7f, 1);
+        KJTime.Add(() => { if (NWordMain.Instance.currentUI != NWordMain.UIType.main) NWordMain.Instance.isTween = false; }, 0.7f, 1);
     }
 
     public void FacebookLogin()

@@ -68,8 +68,9 @@ public class NStats : MonoBehaviour {
 
         NStatsData.Instance.RunProgress();
 
-        // Keeps isTween true 0.7s past the end of the slide to swallow late taps.
-        KJTime.Add(() => { NWordMain.Instance.isTween = false; }, 0.7f, 1);
+        // Keeps isTween true 0.7s past the end of the slide to swallow late taps; back on the main
+        // menu its own slide-in clears it.
+        KJTime.Add(() => { if (NWordMain.Instance.currentUI != NWordMain.UIType.main) NWordMain.Instance.isTween = false; }, 0.7f, 1);
     }
 
     void Update()

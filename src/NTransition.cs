@@ -37,7 +37,7 @@ public class NTransition : MonoBehaviour
         {
             Canvas canvas = FindObjectOfType<Canvas>();
             canvas.renderMode = RenderMode.ScreenSpaceCamera;
-            Transitioner.Instance.TransitionToScene("WordMain");
         }
+        Transitioner.Instance.TransitionToScene("WordMain");
     }
 }

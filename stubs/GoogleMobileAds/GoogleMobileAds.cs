@@ -139,6 +139,11 @@ namespace GoogleMobileAds.Api
 				Close();
 			}
 		}
+
+		public void Destroy()
+		{
+			Debug.Log("Interstitial destroyed: " + unitId);
+		}
 	}
 
 	public class RewardBasedVideoAd : AdBase
