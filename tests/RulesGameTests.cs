@@ -8,7 +8,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The rules under the jobs: audio tracks and effects, ads, rate-us, bonus bar, leaderboard, cloud save, purchases.</summary>
+/// <summary>The rules the game rests on: audio tracks and effects, ads, rate-us, bonus bar, leaderboard, cloud save, purchases.</summary>
 public class RulesGameTests
 {
 	/// <summary>What the code printed while the action ran.</summary>

@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Starts jobs as a user does: the example program, fed commands on standard input.</summary>
+/// <summary>Starts the example program as a user does, fed commands on standard input.</summary>
 static class Play
 {
 	/// <summary>Runs the example on a scene with the commands; returns what it printed.</summary>

@@ -7,8 +7,8 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 14–21 and 25–28, each started as the program starts it.</summary>
-public class JobsPlayTests
+/// <summary>Header, level complete, shop, ads, rate-us, popups, music and the UI parts, each started as the program starts it.</summary>
+public class PlayTests
 {
 	// From the menu into MainScene, past NNativeGoogle's clearing of every game-time timer 4 s in.
 	const string Connect = "wait 6;send WordMain GoConnect;wait 7;";
@@ -206,7 +206,7 @@ public class JobsPlayTests
 		Assert.All(shifts, d => Assert.InRange(d.magnitude, 1.99f, 2.01f));
 		float bottom = gradient.Min(v => v.position.y);
 		Assert.All(gradient, v => Assert.Equal(v.position.y == bottom ? new Color32(255, 120, 0, 255) : new Color32(255, 220, 80, 255), v.color));
-		// As dump shows them; job 26's scroll content, in the same scene: its height is the list's plus 150, its width kept.
+		// As dump shows them; the scroll content, in the same scene: its height is the list's plus 150, its width kept.
 		StringWriter dump = new StringWriter();
 		System.Console.SetOut(dump);
 		foreach (string name in new[] { "TextOutline", "TextGradient", "ScrollContent" }) Host.Command("dump " + name);

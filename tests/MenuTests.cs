@@ -7,8 +7,8 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 1–13 (start-up to leaderboard), each started as a user starts it: the example and its commands.</summary>
-public class JobsMenuTests
+/// <summary>Start-up to the leaderboard, each started as a user starts it: the example and its commands.</summary>
+public class MenuTests
 {
 	const string Menu = "Canvas/Screens/ScreenMain/Buttons/", Setting = "wait 6;click BtnSetting;wait 3;";
 	const string Green = "color=RGBA(0.761, 0.914, 0.286, 1.000)";
