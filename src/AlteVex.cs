@@ -126,13 +126,12 @@ public class AlteVex : MonoBehaviour
 				_Sets = GetComponents<KCSet>();
 				if (_Sets != null)
 				{
-					KCSet[] sets = _Sets;
-					foreach (KCSet kCSet in sets)
+					foreach (KCSet set in _Sets)
 					{
 						// A set with zero length falls back to defaultSetLength (25.6 s).
-						if (kCSet.lengthInSeconds == 0f)
+						if (set.lengthInSeconds == 0f)
 						{
-							kCSet.lengthInSeconds = defaultSetLength;
+							set.lengthInSeconds = defaultSetLength;
 						}
 					}
 				}
@@ -148,11 +147,9 @@ public class AlteVex : MonoBehaviour
 			if (_Tracks == null)
 			{
 				_Tracks = new List<KCTrack>();
-				TrackType[] valuesArray = (TrackType[])Enum.GetValues(typeof(TrackType));
-				foreach (TrackType type in valuesArray)
+				foreach (TrackType type in Enum.GetValues(typeof(TrackType)))
 				{
-					KCTrack item = new KCTrack(type, base.gameObject);
-					_Tracks.Add(item);
+					_Tracks.Add(new KCTrack(type, gameObject));
 				}
 			}
 			return _Tracks;
@@ -197,11 +194,11 @@ public class AlteVex : MonoBehaviour
 	private void _Initialize()
 	{
 		// Music and sound default to on when nothing is saved.
-		IsMusicEnabled = ((PlayerPrefs.GetInt("tMusic", 1) != 1) ? false : true);
-		IsSoundEnabled = ((PlayerPrefs.GetInt("tSound", 1) != 1) ? false : true);
-		RenderedTrack1 = new KCTrack(TrackType.Emerald, base.gameObject);
-		RenderedTrack2 = new KCTrack(TrackType.Emerald, base.gameObject);
-		BGAmbientTrack = new KCTrack(TrackType.Emerald, base.gameObject);
+		IsMusicEnabled = PlayerPrefs.GetInt(tMusic, 1) == 1;
+		IsSoundEnabled = PlayerPrefs.GetInt(tSound, 1) == 1;
+		RenderedTrack1 = new KCTrack(TrackType.Emerald, gameObject);
+		RenderedTrack2 = new KCTrack(TrackType.Emerald, gameObject);
+		BGAmbientTrack = new KCTrack(TrackType.Emerald, gameObject);
 		// Assigned here because _Initialize can run before field initialisers would matter to
 		// callers through Singleton.
 		fadeOutList = new List<AudioSource>();
@@ -215,8 +212,7 @@ public class AlteVex : MonoBehaviour
 		Mute();
 		SetPosition();
 		clipDictionary = new Dictionary<string, AudioClip>();
-		AudioClip[] array = renderedClips;
-		foreach (AudioClip audioClip in array)
+		foreach (AudioClip audioClip in renderedClips)
 		{
 			// Add throws on duplicate names, so rendered clip names must be unique.
 			clipDictionary.Add(audioClip.name, audioClip);
@@ -385,17 +381,16 @@ public class AlteVex : MonoBehaviour
 	/// </summary>
 	public void PlayMapMusic()
 	{
-		bool flag = false;
-		string[] array = mapMusics;
-		foreach (string text in array)
+		bool isMapMusicPlaying = false;
+		foreach (string mapMusic in mapMusics)
 		{
 			// Only picks a random map track when neither map track is already current.
-			if (text == Singleton.currentRenderTrackId)
+			if (mapMusic == Singleton.currentRenderTrackId)
 			{
-				flag = true;
+				isMapMusicPlaying = true;
 			}
 		}
-		if (!flag)
+		if (!isMapMusicPlaying)
 		{
 			PlayRenderedMusic(mapMusics[NDice.RegularRange(0, mapMusics.Length)]);
 		}
@@ -412,11 +407,11 @@ public class AlteVex : MonoBehaviour
 		if (IsMusicEnabled && zoneID != bgMusicId)
 		{
 			bgMusicId = zoneID;
-			string text = "BG_Z" + zoneID;
-			if (Singleton.clipDictionary.ContainsKey(text))
+			string clipName = "BG_Z" + zoneID;
+			if (Singleton.clipDictionary.ContainsKey(clipName))
 			{
-				Debug.Log("Play " + text);
-				Singleton.BGAmbientTrack.SetAndPlayClip(Singleton.clipDictionary[text], true);
+				Debug.Log("Play " + clipName);
+				Singleton.BGAmbientTrack.SetAndPlayClip(Singleton.clipDictionary[clipName], true);
 			}
 		}
 	}
@@ -429,11 +424,10 @@ public class AlteVex : MonoBehaviour
 		print("IsMusicEnabled " + IsMusicEnabled);
 		if (IsMusicEnabled)
 		{
-			string text = ambientName;
-			if (Singleton.clipDictionary.ContainsKey(text))
+			if (Singleton.clipDictionary.ContainsKey(ambientName))
 			{
-				Debug.Log("PlayBGMusic" + text);
-				Singleton.BGAmbientTrack.SetAndPlayClip(Singleton.clipDictionary[text], true);
+				Debug.Log("PlayBGMusic" + ambientName);
+				Singleton.BGAmbientTrack.SetAndPlayClip(Singleton.clipDictionary[ambientName], true);
 			}
 		}
 	}
@@ -492,14 +486,14 @@ public class AlteVex : MonoBehaviour
 
 	public static void DisableSoundEffects()
 	{
-		PlayerPrefs.SetInt("tSound", 0);
+		PlayerPrefs.SetInt(tSound, 0);
 		PlayerPrefs.Save();
 		IsSoundEnabled = false;
 	}
 
 	public static void EnableSoundEffects()
 	{
-		PlayerPrefs.SetInt("tSound", 1);
+		PlayerPrefs.SetInt(tSound, 1);
 		PlayerPrefs.Save();
 		IsSoundEnabled = true;
 	}
@@ -509,7 +503,7 @@ public class AlteVex : MonoBehaviour
 	/// </summary>
 	public static void DisableMusic()
 	{
-		PlayerPrefs.SetInt("tMusic", 0);
+		PlayerPrefs.SetInt(tMusic, 0);
 		PlayerPrefs.Save();
 		// Mute runs before the flag is cleared; music is not restarted until EnableMusic.
 		Mute();
@@ -522,7 +516,7 @@ public class AlteVex : MonoBehaviour
 	/// </summary>
 	public static void EnableMusic()
 	{
-		PlayerPrefs.SetInt("tMusic", 1);
+		PlayerPrefs.SetInt(tMusic, 1);
 		PlayerPrefs.Save();
 		StartMusic();
 		IsMusicEnabled = true;
@@ -537,19 +531,19 @@ public class AlteVex : MonoBehaviour
 		if (fadeOutList.Count > 0)
 		{
 			// Iterates backwards so RemoveAt does not skip entries.
-			for (int num = fadeOutList.Count - 1; num > -1; num--)
+			for (int i = fadeOutList.Count - 1; i > -1; i--)
 			{
-				AudioSource audioSource = fadeOutList[num];
+				AudioSource audioSource = fadeOutList[i];
 				audioSource.volume -= Time.deltaTime * 1f;
 				if (audioSource.volume <= 0f)
 				{
 					audioSource.volume = 0f;
-					fadeOutList.RemoveAt(num);
+					fadeOutList.RemoveAt(i);
 				}
 			}
 		}
 		// Unity's null check; allows a prefab without KCSoundData.
-		if ((bool)SoundEffectData)
+		if (SoundEffectData)
 		{
 			SoundEffectData.ResetPlayStatus();
 		}
@@ -557,16 +551,16 @@ public class AlteVex : MonoBehaviour
 
 	private void SwitchRenderedTrack()
 	{
-		_RenderedTrack = ((!(_RenderedTrack == RenderedTrack1)) ? RenderedTrack1 : RenderedTrack2);
+		_RenderedTrack = _RenderedTrack == RenderedTrack1 ? RenderedTrack2 : RenderedTrack1;
 	}
 
 	public void RecalibrateTimers()
 	{
 		// Time left in the current bar, from the first track's playback position.
-		float num = currentSet.lengthInSeconds - Tracks[0].CurrentAudioSource.time;
-		if (num > 0f)
+		float timeLeft = currentSet.lengthInSeconds - Tracks[0].CurrentAudioSource.time;
+		if (timeLeft > 0f)
 		{
-			KJTime.Add(KJTime.TimeSpaceType.System, ExecuteNextBar, num);
+			KJTime.Add(KJTime.TimeSpaceType.System, ExecuteNextBar, timeLeft);
 		}
 	}
 
@@ -575,10 +569,10 @@ public class AlteVex : MonoBehaviour
 		AutoChangeToNewSet();
 		foreach (KCTrack track in Tracks)
 		{
-			KCSet.KCMiniClip kCMiniClip = currentSet.RandomClipForTrack(track.type);
-			if (kCMiniClip != null)
+			KCSet.KCMiniClip miniClip = currentSet.RandomClipForTrack(track.type);
+			if (miniClip != null)
 			{
-				track.SetAndPlayClip(kCMiniClip.audioClip);
+				track.SetAndPlayClip(miniClip.audioClip);
 			}
 		}
 		// Schedules the next bar after the set length, keeping the loop going.
@@ -592,16 +586,14 @@ public class AlteVex : MonoBehaviour
 		// no matching component, and that null can be picked.
 		if (currentSet.canGoToAllSets)
 		{
-			SetType[] valuesArray = (SetType[])Enum.GetValues(typeof(SetType));
-			foreach (SetType setType in valuesArray)
+			foreach (SetType setType in Enum.GetValues(typeof(SetType)))
 			{
 				list.Add(SetOf(setType));
 			}
 		}
 		else
 		{
-			SetType[] array = currentSet.setsToGoTo;
-			foreach (SetType type in array)
+			foreach (SetType type in currentSet.setsToGoTo)
 			{
 				list.Add(SetOf(type));
 			}
@@ -611,12 +603,11 @@ public class AlteVex : MonoBehaviour
 
 	public KCSet SetOf(SetType type)
 	{
-		KCSet[] sets = Sets;
-		foreach (KCSet kCSet in sets)
+		foreach (KCSet set in Sets)
 		{
-			if (kCSet.type == type)
+			if (set.type == type)
 			{
-				return kCSet;
+				return set;
 			}
 		}
 		return null;

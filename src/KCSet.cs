@@ -14,16 +14,16 @@ public class KCSet : MonoBehaviour
     public bool canGoToAllSets;
     public float lengthInSeconds;
 
-    public KCSet.KCMiniClip[] clips;
+    public KCMiniClip[] clips;
     [HideInInspector]
-    public KCSet.KCMiniClip currentClip;
+    public KCMiniClip currentClip;
     
     // Public interface -----------------------------------------
-	public KCSet.KCMiniClip RandomClipForTrack(AlteVex.TrackType trackType)
+	public KCMiniClip RandomClipForTrack(AlteVex.TrackType trackType)
 	{
 		// Gathers only the clips on the requested track.
-		List<KCSet.KCMiniClip> data = new List<KCSet.KCMiniClip>();
-		foreach(KCSet.KCMiniClip thisClip in clips)
+		List<KCMiniClip> data = new List<KCMiniClip>();
+		foreach(KCMiniClip thisClip in clips)
 		{
 			if(thisClip.track == trackType)
 			{

@@ -38,20 +38,20 @@ public class KCSoundData : MonoBehaviour
 	public void Initialize()
 	{
 		soundDictionary = new Dictionary<string, KCSoundEffectClip>();
-		foreach (KCSoundEffectClip kCSoundEffectClip in clips)
+		foreach (KCSoundEffectClip effectClip in clips)
 		{
 			// Dictionary.Add throws on a duplicate name, so every entry in clips needs a distinct
 			// name.
-			soundDictionary.Add(kCSoundEffectClip.name, kCSoundEffectClip);
+			soundDictionary.Add(effectClip.name, effectClip);
 		}
 		// Fixed ring of 35 sources; the 36th sound in a row reuses and cuts off the first.
-		int num = 35;
-		audioSources = new AudioSource[num];
-		for (int j = 0; j < num; j++)
+		int sourceCount = 35;
+		audioSources = new AudioSource[sourceCount];
+		for (int j = 0; j < sourceCount; j++)
 		{
 			GameObject obj = new GameObject("Sound Effect Source " + j);
 			audioSources[j] = obj.AddComponent<AudioSource>();
-			obj.transform.parent = base.transform;
+			obj.transform.parent = transform;
 			audioSources[j].dopplerLevel = 0f;
 			audioSources[j].maxDistance = 800f;
 			// Half 2D, half 3D, with linear rolloff out to 800 units.
@@ -64,7 +64,7 @@ public class KCSoundData : MonoBehaviour
 	{
 		get
 		{
-			return this.audioSources[this.currentSourceIndex];
+			return audioSources[currentSourceIndex];
 		}
 	}
 
@@ -72,15 +72,15 @@ public class KCSoundData : MonoBehaviour
 	{
 		// If no game clip matches soundName, this placeholder is what gets played.
 		AudioClip audioClip = new AudioClip();
-		foreach (AudioClip audioClip2 in GameClips)
+		foreach (AudioClip gameClip in GameClips)
 		{
-			if (audioClip2.name == soundName)
+			if (gameClip.name == soundName)
 			{
-				audioClip = audioClip2;
+				audioClip = gameClip;
 				break;
 			}
 		}
-		AudioSource currentAudioSource = this.CurrentAudioSource;
+		AudioSource currentAudioSource = CurrentAudioSource;
 		currentAudioSource.volume = volume;
 		currentAudioSource.clip = audioClip;
 		if (randomPitch)
@@ -95,9 +95,9 @@ public class KCSoundData : MonoBehaviour
 		currentAudioSource.Play();
 		// Z follows the camera so only x and y set the distance.
 		currentAudioSource.transform.position = new Vector3(position.x, position.y, Camera.main.transform.position.z);
-		if (++this.currentSourceIndex == this.audioSources.Length)
+		if (++currentSourceIndex == audioSources.Length)
 		{
-			this.currentSourceIndex = 0;
+			currentSourceIndex = 0;
 		}
 		return currentAudioSource;
 	}
@@ -105,15 +105,15 @@ public class KCSoundData : MonoBehaviour
 	public AudioSource PlaySoundById(string soundName, Vector2 position, bool randomPitch = false, bool isAutoReset = true, float volume = 1f)
 	{
 		// Throws KeyNotFoundException for a name not listed in clips.
-		KCSoundEffectClip kCSoundEffectClip = this.soundDictionary[soundName];
-		if (kCSoundEffectClip.hasBeenPlayed)
+		KCSoundEffectClip effectClip = soundDictionary[soundName];
+		if (effectClip.hasBeenPlayed)
 		{
 			return null;
 		}
-		kCSoundEffectClip.hasBeenPlayed = true;
-		AudioSource currentAudioSource = this.CurrentAudioSource;
+		effectClip.hasBeenPlayed = true;
+		AudioSource currentAudioSource = CurrentAudioSource;
 		currentAudioSource.volume = volume;
-		currentAudioSource.clip = kCSoundEffectClip.audioClip[kCSoundEffectClip.currentIndex];
+		currentAudioSource.clip = effectClip.audioClip[effectClip.currentIndex];
 		if (randomPitch)
 		{
 			currentAudioSource.pitch = UnityEngine.Random.value * 0.5f + 0.75f;
@@ -125,37 +125,36 @@ public class KCSoundData : MonoBehaviour
 		currentAudioSource.Play();
 		currentAudioSource.transform.position = new Vector3(position.x, position.y, Camera.main.transform.position.z);
 		// Steps through the entry's variants; without auto-reset it stays on the last variant.
-		if (++kCSoundEffectClip.currentIndex == kCSoundEffectClip.audioClip.Length)
+		if (++effectClip.currentIndex == effectClip.audioClip.Length)
 		{
 			if (!isAutoReset)
 			{
-				kCSoundEffectClip.currentIndex = kCSoundEffectClip.audioClip.Length - 1;
+				effectClip.currentIndex = effectClip.audioClip.Length - 1;
 			}
 			else
 			{
-				kCSoundEffectClip.currentIndex = 0;
+				effectClip.currentIndex = 0;
 			}
 		}
-		if (++this.currentSourceIndex == this.audioSources.Length)
+		if (++currentSourceIndex == audioSources.Length)
 		{
-			this.currentSourceIndex = 0;
+			currentSourceIndex = 0;
 		}
 		return currentAudioSource;
 	}
 
 	public void ResetIndexSoundEffect(string soundName)
 	{
-		KCSoundEffectClip kCSoundEffectClip = this.soundDictionary[soundName];
-		kCSoundEffectClip.currentIndex = 0;
+		soundDictionary[soundName].currentIndex = 0;
 		// Also rewinds the shared source ring, not just this entry.
-		this.currentSourceIndex = 0;
+		currentSourceIndex = 0;
 	}
 
 	public void ResetPlayStatus()
 	{
-		foreach (KCSoundEffectClip kCSoundEffectClip in clips)
+		foreach (KCSoundEffectClip effectClip in clips)
 		{
-			kCSoundEffectClip.hasBeenPlayed = false;
+			effectClip.hasBeenPlayed = false;
 		}
 	}
 }

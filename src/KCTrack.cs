@@ -142,7 +142,7 @@ public class KCTrack
 
 	private void SwitchAudioSource()
 	{
-		_currentAudioSource = ((!(_currentAudioSource == audioSource2)) ? audioSource2 : audioSource1);
+		_currentAudioSource = _currentAudioSource == audioSource2 ? audioSource1 : audioSource2;
 	}
 
 	private void RunVolumeChange()
@@ -174,9 +174,8 @@ public class KCTrack
 			KJTime.Remove(EndVolumeChange);
 			return;
 		}
-		float num = volumeTarget - Volume;
 		// Example: from 0.2 to 1 over 4 s gives 0.2 per second.
-		volumeChangePerSecond = num / timeToChange;
+		volumeChangePerSecond = (volumeTarget - Volume) / timeToChange;
 		KJTime.Add(KJTime.TimeSpaceType.System, RunVolumeChange);
 		// Runs once after timeToChange to snap to the target, fire the callback and stop the
 		// per-frame step.

@@ -39,7 +39,7 @@ public class KJAppStart : MonoBehaviour
 			else
 			{
 				// Falls back to the "KJTransitioner" resource when no prefab is assigned.
-				original = (Resources.Load("KJTransitioner") as GameObject);
+				original = Resources.Load("KJTransitioner") as GameObject;
 			}
 			KJSingleton<KJCore>.Singleton.Transitioner = UnityEngine.Object.Instantiate(original).GetComponent<KJTransitioner>();
 			IniScreenShot();
@@ -56,20 +56,19 @@ public class KJAppStart : MonoBehaviour
 	{
 		// The pool is cleared first so entries from an earlier scene are not kept.
 		KJSingleton<KJPool>.Singleton.Clear();
-		int num = 0;
+		int started = 0;
 		for (int i = 0; i < poolObjects.Length; i++)
 		{
-			KJPool.PoolEntry poolEntry = poolObjects[i];
-			KJLoader kJLoader = KJSingleton<KJPool>.Singleton.AddPoolList(poolEntry);
-			if (kJLoader != null)
+			KJLoader loader = KJSingleton<KJPool>.Singleton.AddPoolList(poolObjects[i]);
+			if (loader != null)
 			{
-				KJSingleton<KJCore>.Singleton.Transitioner.AddLoader(kJLoader);
-				kJLoader.Start();
-				num++;
+				KJSingleton<KJCore>.Singleton.Transitioner.AddLoader(loader);
+				loader.Start();
+				started++;
 			}
 		}
 		// When loaders were started, the screen is forced to faded-out so loading stays hidden.
-		if (num > 0 && KJSingleton<KJCore>.Singleton.Transitioner.fadeState != KJTransitioner.FadeType.Out)
+		if (started > 0 && KJSingleton<KJCore>.Singleton.Transitioner.fadeState != KJTransitioner.FadeType.Out)
 		{
 			KJSingleton<KJCore>.Singleton.Transitioner.SetToOut();
 			KJSingleton<KJCore>.Singleton.Transitioner.OnSceneSwitched();
@@ -78,7 +77,7 @@ public class KJAppStart : MonoBehaviour
 
 	private void SetParticleParent()
 	{
-		if ((bool)uiParticleParent)
+		if (uiParticleParent)
 		{
 		}
 	}

@@ -5,8 +5,7 @@ public class KJColor
 	public static string ColorToHex(Color32 color)
 	{
 		// Alpha is dropped: red 255, green 128, blue 0 gives "FF8000".
-		string text = color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
-		return text;
+		return color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
 	}
 
 	public static Color HexToColor(string hex)

@@ -237,12 +237,12 @@ public class NLeanTween : MonoBehaviour
 
 				print("NStartPos");
 				
-        NStartPos bug = null;
+        NStartPos startPos = null;
         Vector3 oldPos = Vector3.zero;
         if (g.GetComponent<NStartPos>() != null)
         {
-            bug = g.GetComponent<NStartPos>();
-            oldPos = bug.oldPos;
+            startPos = g.GetComponent<NStartPos>();
+            oldPos = startPos.oldPos;
         }
 
         if (callback != null)

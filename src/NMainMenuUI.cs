@@ -33,13 +33,13 @@ public class NMainMenuUI : MonoBehaviour
 	Vector3 _target;
 	public void RunStar(int index)
 	{
-		var tmp = Instantiate(starPanelPrefab) as GameObject;
-		tmp.transform.SetParent(BG.transform);
-		tmp.transform.localScale = Vector3.one;
-		var starHome = tmp.GetComponent<NStarHome>();
+		var starHomeObject = Instantiate(starPanelPrefab) as GameObject;
+		starHomeObject.transform.SetParent(BG.transform);
+		starHomeObject.transform.localScale = Vector3.one;
+		var starHome = starHomeObject.GetComponent<NStarHome>();
 
-		tmp.transform.position = Vector3.zero;
-		tmp.transform.position = new Vector3(-starHome.star.transform.position.x,0, 0);
+		starHomeObject.transform.position = Vector3.zero;
+		starHomeObject.transform.position = new Vector3(-starHome.star.transform.position.x,0, 0);
 
 		indexComplete = index;
 		float speed = 0.5f;
@@ -58,7 +58,7 @@ public class NMainMenuUI : MonoBehaviour
 			LeanTween.scale(starHome.star, Vector3.one, totalTime).setDelay(delay);
 			KJTime.Add(() =>
 				{
-					tmp.transform.SetParent(target[indexComplete].transform.parent.transform);
+					starHomeObject.transform.SetParent(target[indexComplete].transform.parent.transform);
 					this.starExplode.gameObject.transform.position = _target;
 					this.starExplode.Play();
 					starHome.effect.gameObject.SetActive(false);

@@ -1,9 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 
-using DG.Tweening;
-using UnityEngine;
-
 public class NObjectMove : MonoBehaviour
 {
     public GameObject objectPrefab;
@@ -47,7 +44,7 @@ public class NObjectMove : MonoBehaviour
 
         LeanTween.move(moveObject, targetPos.transform.position, 0.7f).setOnComplete(() =>
         {
-            moveObject.SetActive(disableWhenDone ? false : true);
+            moveObject.SetActive(!disableWhenDone);
         });
     }
 

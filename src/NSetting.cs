@@ -11,13 +11,13 @@ public class NSetting : MonoBehaviour
 {
     public GameObject mainPanel;
 
-    public static NSetting Instace;
+    public static NSetting Instance;
 
     public System.Action callback;
 
     void Awake()
     {
-        Instace = this;
+        Instance = this;
     }
 
     public void Show()

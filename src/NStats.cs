@@ -8,13 +8,13 @@ using DG.Tweening;
 /// </summary>
 public class NStats : MonoBehaviour {
     public GameObject mainPanel;
-    public static NStats Instace;
+    public static NStats Instance;
 
     public System.Action callback;
 
     void Awake()
     {
-        Instace = this;
+        Instance = this;
     }
 
     public void Show()

@@ -43,12 +43,12 @@ public class NStatsData : MonoBehaviour
     /// </summary>
     public void SetStar()
     {
-        NProfileManager dumP = NProfileManager.Instance;
+        NProfileManager profile = NProfileManager.Instance;
 
-        if(dumP.levelHidden < dumP.maxLevelHidden)
+        if(profile.levelHidden < profile.maxLevelHidden)
             star_hidden.gameObject.SetActive(false);
 
-        if (dumP.levelConnect < dumP.maxLevelConnect)
+        if (profile.levelConnect < profile.maxLevelConnect)
             star_connect.gameObject.SetActive(false);
     }
 

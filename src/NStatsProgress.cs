@@ -72,18 +72,18 @@ public class NStatsProgress : MonoBehaviour {
     public void AnimationProgress()
     {
         // Target as a percentage, e.g. level 30 of 150 gives 20.
-        float percen = (((float)_level / (float)MaxLevel()) * 100.0f);
+        float percent = ((float)_level / MaxLevel()) * 100.0f;
         // Level shown during the fill, e.g. fill 0.1 of 150 shows 15, capped at the real level.
-        float p = (Mathf.FloorToInt(progress.fillAmount * MaxLevel()));
+        float shownLevel = Mathf.FloorToInt(progress.fillAmount * MaxLevel());
 
-        if(p >= _level)
+        if(shownLevel >= _level)
         {
-            p = _level;
+            shownLevel = _level;
         }
 
-        level.text = p + "/" + maxLevel;
+        level.text = shownLevel + "/" + maxLevel;
 
-        if (progress.fillAmount * 100.0f < percen )
+        if (progress.fillAmount * 100.0f < percent )
         {
             // Fixed step, so a full bar takes 50 ticks, about 1.5s.
             progress.fillAmount += 0.02f;

@@ -86,11 +86,11 @@ public class NWordMain : MonoBehaviour {
     {
         if(currentUI == UIType.stats)
         {
-            NStats.Instace.TweenOutLeft(callback);       
+            NStats.Instance.TweenOutLeft(callback);       
         }
         if (currentUI == UIType.setting)
         {
-            NSetting.Instace.TweenOutLeft(callback);
+            NSetting.Instance.TweenOutLeft(callback);
         }
         if (currentUI == UIType.main)
         {
@@ -134,13 +134,13 @@ public class NWordMain : MonoBehaviour {
         {
            
             print("GoHome");
-            NStats.Instace.TweenOutRight(ShowMainMenu);
+            NStats.Instance.TweenOutRight(ShowMainMenu);
         }
         if (currentUI == UIType.setting)
         {
            
             print("GoHome");
-            NSetting.Instace.TweenOutRight(ShowMainMenu);
+            NSetting.Instance.TweenOutRight(ShowMainMenu);
         }
         if(currentUI == UIType.hidden_cat)
         {
